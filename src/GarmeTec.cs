@@ -553,30 +553,30 @@ namespace RaltaLia.GarmeTec
             else
                 ((IGarmeTec)this.mCurrentModule).Set8540Module(true);
 
-            // The selector indexes 0 to 3 follow the order 50 Hz/208 V, 60 Hz/208 V, 50 Hz/400 V,
-            // 60 Hz/480 V. Any other value falls through to 60 Hz/480 V.
-            if (GetApp().acNetwork == LVEmsGlobal.ACNetwork.OHz50V208)
+            // The selector indexes 0 to 3 follow the order 60 Hz/120 V, 50 Hz/220 V, 50 Hz/240 V,
+            // 60 Hz/220 V. Any other value falls through to 60 Hz/220 V.
+            if (GetApp().acNetwork == LVEmsGlobal.ACNetwork.Freq_60Hz_120V)
             {
                 ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.ACNetwork.SelectedIndex = 0;
-                ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq = LVEmsGlobal.ACNetwork.OHz50V208;
+                ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq = LVEmsGlobal.ACNetwork.Freq_60Hz_120V;
                 ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.WriteParameters();
             }
-            else if (GetApp().acNetwork == LVEmsGlobal.ACNetwork.OHz60V208)
+            else if (GetApp().acNetwork == LVEmsGlobal.ACNetwork.Freq_50Hz_220V)
             {
                 ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.ACNetwork.SelectedIndex = 1;
-                ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq = LVEmsGlobal.ACNetwork.OHz60V208;
+                ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq = LVEmsGlobal.ACNetwork.Freq_50Hz_220V;
                 ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.WriteParameters();
             }
-            else if (GetApp().acNetwork == LVEmsGlobal.ACNetwork.OHz50V400)
+            else if (GetApp().acNetwork == LVEmsGlobal.ACNetwork.Freq_50Hz_240V)
             {
                 ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.ACNetwork.SelectedIndex = 2;
-                ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq = LVEmsGlobal.ACNetwork.OHz50V400;
+                ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq = LVEmsGlobal.ACNetwork.Freq_50Hz_240V;
                 ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.WriteParameters();
             }
             else
             {
                 ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.ACNetwork.SelectedIndex = 3;
-                ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq = LVEmsGlobal.ACNetwork.OHz60V480;
+                ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq = LVEmsGlobal.ACNetwork.Freq_60Hz_220V;
                 ((GarmeTecModule)GetApp().CurrentModule).moduleForm.SimParamForm.WriteParameters();
             }
 

@@ -114,7 +114,7 @@ namespace RaltaLia.GarmeTec
 
             // Returns true only when controller 0 runs in simulation mode. It throws if slot 0 is
             // null.
-            return (((LVEmsDaiController)controller[0]).GetConnectionMode() == ModuleConnectionMode.Simulation);
+            return (((LVEmsDaiController)controller[0]).GetConnectionMode() == ModuleConnectionMode.STANDALONE);
         }
 
         public override void Start()

@@ -40,7 +40,7 @@ namespace RaltaLia.GarmeTec
         /// Units applied when no other choice is stored; the active choice is read from application
         /// setting 2 at the end of SetModule9063Index.
         /// </summary>
-        public const LVEmsGlobal.UnitsEnum DEFAULT_UNITS = RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.UnitsEnum.LVUnits;
+        public const LVEmsGlobal.UnitsEnum DEFAULT_UNITS = RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.UnitsEnum.ClassicMetric;
 
         public GarmeTecModuleFrm moduleForm;
 
@@ -82,7 +82,7 @@ namespace RaltaLia.GarmeTec
         private int[] featureModuleHVDC = new int[3];
 
         /// <summary>
-        /// Cleared outside NORMAL connection mode. Selection dialogs then are not shown, and
+        /// Cleared outside REAL connection mode. Selection dialogs then are not shown, and
         /// dlg.ModuleSelected keeps whatever value the dialog starts with.
         /// </summary>
         private bool dlgModuleSelectionEnable = true;
@@ -1481,8 +1481,8 @@ namespace RaltaLia.GarmeTec
             {
                 mConnectionMode = value;
 
-                // Module selection dialogs are shown only in NORMAL mode.
-                dlgModuleSelectionEnable = (mConnectionMode == ModuleConnectionMode.NORMAL);
+                // Module selection dialogs are shown only in REAL mode.
+                dlgModuleSelectionEnable = (mConnectionMode == ModuleConnectionMode.REAL);
              }
         }
 
@@ -1514,7 +1514,7 @@ namespace RaltaLia.GarmeTec
             // InitModules.
             ConnectionMode = ((GarmeTecFunctionality)mFunctionality).GetConnectionMode();
 
-            if (ConnectionMode == ModuleConnectionMode.NORMAL)
+            if (ConnectionMode == ModuleConnectionMode.REAL)
             {
                 if (((GarmeTecFunctionality)mFunctionality).Initialize() == false)
                 {
@@ -1527,10 +1527,10 @@ namespace RaltaLia.GarmeTec
                     // ServiceNotification shows the box on the active desktop even though no owner
                     // window is given.
                     MessageBox.Show(message, Strings.LKEY_129, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
-                    ConnectionMode = ModuleConnectionMode.SIMULATION;
-                    // A failed hardware initialisation falls back to SIMULATION and clears
+                    ConnectionMode = ModuleConnectionMode.STANDALONE;
+                    // A failed hardware initialisation falls back to STANDALONE and clears
                     // application setting 0. Setting 0 is also cleared for any mode other than
-                    // NORMAL.
+                    // REAL.
                     GarmeTec.GetApp().Settings[0].Value = false;
                 }
             }
@@ -2901,7 +2901,7 @@ namespace RaltaLia.GarmeTec
                         break;
                     case 4:
                     case 5:
-                        if ((unitsType == LVEmsGlobal.UnitsEnum.LVUnits) || (unitsType == LVEmsGlobal.UnitsEnum.SIUnits))
+                        if ((unitsType == LVEmsGlobal.UnitsEnum.ClassicMetric) || (unitsType == LVEmsGlobal.UnitsEnum.Metric))
                             types[i] = Strings.LKEY_331;
                         else
                             types[i] = Strings.LKEY_332;

@@ -16,7 +16,6 @@ using RaltaLia.Instruments;
 
 // Localized messages stuff
 using System.Resources;
-using RaltaLia.Instruments.Localization;
 
 using RaltaLia.GarmeTec.Acq;
 

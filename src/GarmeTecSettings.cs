@@ -33,7 +33,7 @@ namespace RaltaLia.GarmeTec {
         {
             // The default language "en" matches the options form's fallback.
             mSettings.Add(new LVSetting("en",(int)Setting.Language, null, null,null, typeof(string), new LVSettingCategory[]{new LVSettingCategory("App")}, null, new IValidater[]{new LVTypeValidater(typeof(string))}));
-            mSettings.Add(new LVSetting(LVEmsGlobal.UnitsEnum.SI, (int)Setting.Units, typeof(LVEmsGlobal.UnitsEnum)));
+            mSettings.Add(new LVSetting(LVEmsGlobal.UnitsEnum.Metric, (int)Setting.Units, typeof(LVEmsGlobal.UnitsEnum)));
             mSettings.Add(new LVSetting(false, (int)Setting.Connected, typeof(bool), null));
             // The version shown comes from the ProductVersion of the executing assembly's file.
             FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);

@@ -591,11 +591,11 @@ namespace RaltaLia.GarmeTec{
         {               
             if (standAloneCheckBox.Checked)
             {
-                return ModuleConnectionMode.STAND_ALONE;
+                return ModuleConnectionMode.STANDALONE;
             }
             else
             {
-                return ModuleConnectionMode.HARDWARE;
+                return ModuleConnectionMode.REAL;
             }
         }
 

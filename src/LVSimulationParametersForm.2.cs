@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using RaltaLia.GarmeTec.LVEmsCommon;
-using RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal;
 using RaltaLia.Windows.Forms;
 using RaltaLia.Localization;
 using RaltaLia.SoftwareUpdater;
-using RaltaLia.SoftwareUpdater.Common;
-using RaltaLia.LVDataTable;
 
 namespace RaltaLia.GarmeTec
 {
@@ -260,10 +257,10 @@ namespace RaltaLia.GarmeTec
 
 			// Each case sets the voltage, current and frequency texts shared by the voltage and
 			// current channels. The default branch gives the same values as
-			// Network60HzHighVoltage, so any enum value not listed gets 120 V, 0.7 A and 60 Hz.
+			// Freq_60Hz_120V, so any enum value not listed gets 120 V, 0.7 A and 60 Hz.
 			switch (network)
 			{
-				case RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.ACNetwork.Network60HzHighVoltage:
+				case RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.ACNetwork.Freq_60Hz_120V:
 					// "F1" formats with one decimal in the current culture, so 120.0f becomes
 					// "120.0" and 60 becomes "60.0". The decimal separator depends on the culture,
 					// so it may be a comma.
@@ -272,19 +269,19 @@ namespace RaltaLia.GarmeTec
 					frequencyText = String.Format("{0:F1}", 60);
 					break;
 
-				case RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.ACNetwork.Network50HzDefaultVoltage:
+				case RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.ACNetwork.Freq_50Hz_220V:
 					voltageText = String.Format("{0:F1}", 220);
 					currentText = String.Format("{0:F1}", .35);
 					frequencyText = String.Format("{0:F1}", 50);
 					break;
 
-				case RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.ACNetwork.Network50HzLowVoltage:
+				case RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.ACNetwork.Freq_50Hz_240V:
 					voltageText = String.Format("{0:F1}", 240);
 					currentText = String.Format("{0:F1}", .35);
 					frequencyText = String.Format("{0:F1}", 50);
 					break;
 
-				case RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.ACNetwork.Network60HzDefaultVoltage:
+				case RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.ACNetwork.Freq_60Hz_220V:
 					voltageText = String.Format("{0:F1}", 220);
 					currentText = String.Format("{0:F1}", .35);
 					frequencyText = String.Format("{0:F1}", 60);

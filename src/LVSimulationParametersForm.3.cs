@@ -6,8 +6,6 @@ using System.Text;
 using RaltaLia.Localization;
 using RaltaLia.Windows.GuiComponents;
 using RaltaLia.GarmeTec.LVEmsCommon;
-using RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal;
-using RaltaLia.GarmeTec.LV8540;
 
 namespace RaltaLia.GarmeTec
 {

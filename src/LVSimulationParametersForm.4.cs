@@ -83,7 +83,8 @@ namespace RaltaLia.GarmeTec
         internal LVNumericTextBox I4RmsText;
         private LVTabControl inputsTab;
         /// <summary>
-        /// Its items are "Source" then "Load", so index 0 is Source and index 1 is Load.
+        /// Its designer items are "Source" then "Load", but OnTranslate replaces them with "Load"
+        /// then "Source", so index 0 is Load and index 1 is Source.
         /// </summary>
         private LVComboBox sourceLoadCombo;
         private IContainer components;

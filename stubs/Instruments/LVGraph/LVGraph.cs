@@ -1,0 +1,10 @@
+// Stand-in for the LVGraph instrument program.
+namespace RaltaLia.Instruments.LVGraph
+{
+    public class LVGraph : RaltaLia.Instruments.LVInstrumentStandIn
+    {
+        public LVGraph() : base(null)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the LVScopeEms instrument program.
+namespace RaltaLia.GarmeTec.LVScopeEms
+{
+    public class LVScopeEms : RaltaLia.Instruments.LVInstrumentStandIn
+    {
+        public LVScopeEms() : base(typeof(RaltaLia.Instruments.LVScopeEmsSerializable))
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the LVSvc instrument program.
+namespace RaltaLia.Instruments.LVSvc
+{
+    public class LVSvc : RaltaLia.Instruments.LVInstrumentStandIn
+    {
+        public LVSvc() : base(typeof(RaltaLia.Instruments.LVSvcSerializable))
+        {
+        }
+    }
+}
