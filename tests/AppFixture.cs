@@ -1,0 +1,96 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using RaltaLia.GarmeTec;
+using RaltaLia.GarmeTec.LVEmsCommon;
+using Xunit;
+
+namespace GarmeTec.Tests
+{
+    /// <summary>
+    /// One GarmeTec for the whole run, started as GarmeTec.Main starts it for
+    /// "virtual 1 en x" (no dialog, three simulated 9063 slots), with its message loop on its
+    /// own thread and its user files in a folder of its own.
+    /// </summary>
+    public sealed class AppFixture : IDisposable
+    {
+        public readonly string ConfigFolder = Path.Combine(Path.GetTempPath(), "garmetec-tests-" + Guid.NewGuid().ToString("N"));
+        private Thread uiThread;
+
+        internal RaltaLia.GarmeTec.GarmeTec App { get; private set; }
+        public GarmeTecModuleFrm Form { get; private set; }
+
+        public AppFixture()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigFolder);
+            Environment.SetEnvironmentVariable("GARMETEC_MODULES", Path.Combine(ConfigFolder, "modules.txt"));
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Exception failure = null;
+            uiThread = new Thread(delegate ()
+            {
+                try
+                {
+                    App = new RaltaLia.GarmeTec.GarmeTec();
+                    Set(App, "isVirtual", true);
+                    Set(App, "acNetwork", LVEmsGlobal.ACNetwork.Freq_50Hz_220V);
+                    Form = (GarmeTecModuleFrm)App.StartApp();
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                ready.Set();
+                if (Form != null)
+                    Application.Run(App.ApplicationContext);
+            });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
+            ready.WaitOne();
+            if (failure != null)
+                throw failure;
+        }
+
+        public GarmeTecModule Module
+        {
+            get { return (GarmeTecModule)App.CurrentModule; }
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        }
+
+        public static object Get(object target, string field)
+        {
+            return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        /// <summary>
+        /// Runs on the program's window thread.
+        /// </summary>
+        public T Ui<T>(Func<T> action)
+        {
+            return (T)Form.Invoke(action);
+        }
+
+        public void Ui(Action action)
+        {
+            Form.Invoke(action);
+        }
+
+        public void Dispose()
+        {
+            if (Form != null && !Form.IsDisposed)
+                Ui(delegate { Form.Close(); });
+            uiThread.Join(10000);
+        }
+    }
+
+    [CollectionDefinition("App")]
+    public class AppCollection : ICollectionFixture<AppFixture>
+    {
+    }
+}
