@@ -20,7 +20,14 @@ namespace GarmeTec.Tests
         private Thread uiThread;
 
         internal RaltaLia.GarmeTec.GarmeTec App { get; private set; }
-        public GarmeTecModuleFrm Form { get; private set; }
+
+        /// <summary>
+        /// The module's window, which is the program's main window.
+        /// </summary>
+        public GarmeTecModuleFrm Form
+        {
+            get { return App == null ? null : (GarmeTecModuleFrm)((RaltaLia.LVModule)App.CurrentModule).ModuleForm; }
+        }
 
         public AppFixture()
         {
@@ -35,7 +42,7 @@ namespace GarmeTec.Tests
                     App = new RaltaLia.GarmeTec.GarmeTec();
                     Set(App, "isVirtual", true);
                     Set(App, "acNetwork", LVEmsGlobal.ACNetwork.Freq_50Hz_220V);
-                    Form = (GarmeTecModuleFrm)App.StartApp();
+                    App.StartApp();
                 }
                 catch (Exception e)
                 {
@@ -85,6 +92,7 @@ namespace GarmeTec.Tests
         {
             if (Form != null && !Form.IsDisposed)
                 Ui(delegate { Form.Close(); });
+            Directory.Delete(ConfigFolder, true);
             uiThread.Join(10000);
         }
     }
