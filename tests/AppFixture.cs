@@ -92,8 +92,8 @@ namespace GarmeTec.Tests
         {
             if (Form != null && !Form.IsDisposed)
                 Ui(delegate { Form.Close(); });
-            Directory.Delete(ConfigFolder, true);
             uiThread.Join(10000);
+            Directory.Delete(ConfigFolder, true);
         }
     }
 
