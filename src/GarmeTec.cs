@@ -731,7 +731,11 @@ namespace RaltaLia.GarmeTec
             module8960Selected = selForm.GetModule8960Selected();
             module8540Selected = selForm.GetModule8540Selected();
 
-            acNetwork = selForm.GetACNetwork();
+            // In virtual mode the selector is not shown, so the command line's network stands.
+            if (!isVirtual)
+            {
+                acNetwork = selForm.GetACNetwork();
+            }
             // There is one entry per 9063 slot. Slots marked -1 stay null.
             selectedModuleFunctionalityList = new System.Collections.ArrayList[module9063Selected.GetLength(0)];
 
