@@ -152,21 +152,21 @@ namespace RaltaLia.SoftwareUpdater
     using System.Windows.Forms;
 
     /// <summary>
-    /// Stand-in for the maker's software-update service: it reports a newer version only when
-    /// one has been set in AvailableVersion; otherwise there is nothing to report.
+    /// Stand-in for the maker's software-update service: the latest version of a product is the
+    /// one set in the environment variable &lt;PRODUCT&gt;_LATEST_VERSION; without it there is
+    /// nothing to report.
     /// </summary>
     public static class LVSoftwareUpdater
     {
-        public static string AvailableVersion { get; set; }
-
         /// <summary>
         /// Tells the user about a newer version; with showUpToDate, also that there is none.
         /// </summary>
         public static void CheckForUpdate(bool showUpToDate, string productName, string productVersion)
         {
             Version current = new Version(productVersion.Split('+')[0]);
-            if (AvailableVersion != null && new Version(AvailableVersion) > current)
-                MessageBox.Show("Version " + AvailableVersion + " of " + productName + " is available (this is version " + current + ").", productName);
+            string latest = Environment.GetEnvironmentVariable(productName.ToUpperInvariant() + "_LATEST_VERSION");
+            if (latest != null && new Version(latest) > current)
+                MessageBox.Show("Version " + latest + " of " + productName + " is available (this is version " + current + ").", productName);
             else if (showUpToDate)
                 MessageBox.Show(productName + " " + current + " is up to date.", productName);
         }
