@@ -59,6 +59,8 @@ namespace RaltaLia.GarmeTec
         private GarmeTecNewSettings[] newSettings = new GarmeTecNewSettings[0];
         private GarmeTecSerializable experiment = new GarmeTecSerializable();
         private string experimentPath;
+        private List<LVEmsFunctionality> shownModule9063;
+        private int serialNumberPosition = -1;
         private ListView modulesView;
         private MenuStrip menu;
         private ToolStrip toolBar;
@@ -202,6 +204,10 @@ namespace RaltaLia.GarmeTec
                 else
                     text.Key.Text = value;
             }
+            if (shownModule9063 != null)
+                Set9063Module(shownModule9063, null);
+            if (serialNumberPosition >= 0)
+                UpdateSerialNumber(serialNumberPosition);
         }
 
         private static GarmeTecModule Module
@@ -271,6 +277,7 @@ namespace RaltaLia.GarmeTec
 
         public void UpdateSerialNumber(int position)
         {
+            serialNumberPosition = position;
             IEmsDaiController controller = (IEmsDaiController)Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), position);
             string text = Strings.Statusbar9063 + " " + (controller == null ? "" : controller.GetModuleSerialNumber());
             OnUiThread(delegate { serialNumberLabel.Text = text; });
@@ -327,6 +334,7 @@ namespace RaltaLia.GarmeTec
         public void Set9063Module(List<LVEmsFunctionality> module9063, ArrayList[] selectedFunctionalityList)
         {
             List<int> features = new List<int>();
+            shownModule9063 = module9063;
             OnUiThread(delegate
             {
                 foreach (ListViewItem item in new ArrayList(modulesView.Items))

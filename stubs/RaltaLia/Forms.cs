@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Resources;
+using System.Threading;
 using System.Windows.Forms;
 using RaltaLia.Localization;
 
@@ -97,11 +98,27 @@ namespace RaltaLia.Windows.Forms
         }
 
         /// <summary>
-        /// Translates the form into the given culture.
+        /// Translates the form into the given culture, on the form's own thread, whose UI culture
+        /// becomes that culture.
         /// </summary>
         public void SetLanguage(string cultureName)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(delegate { SetLanguage(cultureName); }));
+                return;
+            }
             mLanguage = cultureName;
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(cultureName);
+            OnTranslate(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// A form is shown in the current language.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
             OnTranslate(this, EventArgs.Empty);
         }
 
