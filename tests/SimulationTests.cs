@@ -103,14 +103,16 @@ namespace GarmeTec.Tests
                 typeof(GarmeTecModuleFrm).GetMethod("OnOffsets", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(fixture.Form, new object[] { null, null });
             }));
             LVOffsetsForm offsets = null;
-            for (int i = 0; i < 100 && offsets == null; i++)
+            for (int i = 0; i < 100 && (offsets == null || !fixture.Ui(() => offsets.Visible)); i++)
             {
                 System.Threading.Thread.Sleep(50);
                 offsets = fixture.Ui(() => Application.OpenForms.OfType<LVOffsetsForm>().FirstOrDefault());
             }
             Assert.NotNull(offsets);
             fixture.Ui(delegate { ((LVButton)AppFixture.Get(offsets, "cancelButton")).PerformClick(); });
-            Assert.True(fixture.Ui(() => offsets.IsDisposed || !offsets.Visible));
+            for (int i = 0; i < 100 && !fixture.Ui(() => offsets.IsDisposed); i++)
+                System.Threading.Thread.Sleep(50);
+            Assert.True(offsets.IsDisposed);
         }
     }
 }
