@@ -260,6 +260,7 @@ namespace RaltaLia.GarmeTec
             {
                 newSettings[position] = new GarmeTecNewSettings();
                 newSettings[position].SetModule9063Index(position);
+                newSettings[position].WriteAllSettings();
             }
             return newSettings[position];
         }
@@ -511,6 +512,7 @@ namespace RaltaLia.GarmeTec
             {
                 options.ShowDialog(this);
             }
+            Module.SaveUnitsType();
         }
 
         private void OnOffsets(object sender, EventArgs e)

@@ -1,6 +1,7 @@
 // Stand-in for the maker's property-grid settings framework (RaltaLia.Settings): a Setting holds
 // one SettingModifier per public property, through which values are read and written and the
-// change, visibility, read-only state and bounds of each row are controlled.
+// change, visibility, read-only state and bounds of each row are controlled; a Setting describes
+// its rows to a PropertyGrid (translated texts, hidden and read-only rows, bounds).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -116,7 +117,7 @@ namespace RaltaLia.Settings
     /// Base of a settings object shown in a property grid: one modifier per public property of the
     /// derived type.
     /// </summary>
-    public abstract class Setting
+    public abstract class Setting : ICustomTypeDescriptor
     {
         private Hashtable mModifiers = new Hashtable();
 
@@ -140,6 +141,81 @@ namespace RaltaLia.Settings
 
         public virtual void WriteAllSettings()
         {
+        }
+
+        /// <summary>
+        /// The grid's rows: the visible properties that carry a TranslationAttribute.
+        /// </summary>
+        public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+        {
+            ArrayList rows = new ArrayList();
+            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(this, attributes, true))
+            {
+                SettingModifier modifier = this[property.Name];
+                if (modifier != null && modifier.Visible && property.Attributes[typeof(TranslationAttribute)] != null)
+                    rows.Add(new SettingPropertyDescriptor(modifier, property));
+            }
+            return new PropertyDescriptorCollection((PropertyDescriptor[])rows.ToArray(typeof(PropertyDescriptor)));
+        }
+
+        public PropertyDescriptorCollection GetProperties()
+        {
+            return GetProperties(null);
+        }
+
+        public AttributeCollection GetAttributes() { return TypeDescriptor.GetAttributes(this, true); }
+        public string GetClassName() { return TypeDescriptor.GetClassName(this, true); }
+        public string GetComponentName() { return TypeDescriptor.GetComponentName(this, true); }
+        public TypeConverter GetConverter() { return TypeDescriptor.GetConverter(this, true); }
+        public EventDescriptor GetDefaultEvent() { return TypeDescriptor.GetDefaultEvent(this, true); }
+        public PropertyDescriptor GetDefaultProperty() { return null; }
+        public object GetEditor(Type editorBaseType) { return TypeDescriptor.GetEditor(this, editorBaseType, true); }
+        public EventDescriptorCollection GetEvents() { return TypeDescriptor.GetEvents(this, true); }
+        public EventDescriptorCollection GetEvents(Attribute[] attributes) { return TypeDescriptor.GetEvents(this, attributes, true); }
+        public object GetPropertyOwner(PropertyDescriptor pd) { return this; }
+    }
+
+    /// <summary>
+    /// One grid row: translated texts, read-only from the modifier, values written through the
+    /// modifier and refused outside its Bottom/Up.
+    /// </summary>
+    public class SettingPropertyDescriptor : PropertyDescriptor
+    {
+        private SettingModifier mModifier;
+        private PropertyDescriptor mProperty;
+        private TranslationAttribute mTranslation;
+
+        public SettingPropertyDescriptor(SettingModifier modifier, PropertyDescriptor property) : base(property)
+        {
+            mModifier = modifier;
+            mProperty = property;
+            mTranslation = (TranslationAttribute)property.Attributes[typeof(TranslationAttribute)];
+        }
+
+        private string Translate(string key)
+        {
+            return TranslationAttribute.Translate(mProperty.ComponentType.Assembly, mTranslation.BaseName, key);
+        }
+
+        public override string Category { get { return Translate(mTranslation.CategoryKey); } }
+        public override string DisplayName { get { return Translate(mTranslation.Key); } }
+        public override string Description { get { return Translate(mTranslation.DescriptionKey); } }
+        public override bool IsReadOnly { get { return mModifier.ReadOnly; } }
+        public override Type ComponentType { get { return mProperty.ComponentType; } }
+        public override Type PropertyType { get { return mProperty.PropertyType; } }
+        public override bool CanResetValue(object component) { return false; }
+        public override void ResetValue(object component) { }
+        public override bool ShouldSerializeValue(object component) { return mProperty.ShouldSerializeValue(component); }
+        public override object GetValue(object component) { return mModifier.Value; }
+
+        public override void SetValue(object component, object value)
+        {
+            if (value is float && mModifier.Bottom != null && mModifier.Up != null
+                && ((float)value < Convert.ToSingle(mModifier.Bottom) || (float)value > Convert.ToSingle(mModifier.Up)))
+            {
+                throw new ArgumentOutOfRangeException(Name, value, string.Format("{0} .. {1}", mModifier.Bottom, mModifier.Up));
+            }
+            mModifier.Value = value;
         }
     }
 
@@ -175,12 +251,20 @@ namespace RaltaLia.Settings
         public string CategoryKey { get { return mCategoryKey; } }
         public string DescriptionKey { get { return mDescriptionKey; } }
 
+        private static Hashtable mManagers = new Hashtable();
+
         public static string Translate(Assembly assembly, string baseName, string key)
         {
             if (string.IsNullOrEmpty(key))
                 return "";
-            string text = new ResourceManager(baseName, assembly).GetString(key);
-            return text ?? key;
+            ResourceManager manager;
+            lock (mManagers)
+            {
+                manager = (ResourceManager)mManagers[baseName + "," + assembly.FullName];
+                if (manager == null)
+                    mManagers[baseName + "," + assembly.FullName] = manager = new ResourceManager(baseName, assembly);
+            }
+            return manager.GetString(key) ?? key;
         }
     }
 
