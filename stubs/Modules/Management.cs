@@ -1,8 +1,9 @@
 // Stand-in for WMI (System.Management), which Mono only stubs out: "Select * From Win32_USBHub"
-// lists the plugged-in modules.
+// lists the plugged-in modules of the modules file (LVModuleDriver) as USB devices.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using LVModules;
 
 namespace System.Management
 {
@@ -51,7 +52,15 @@ namespace System.Management
 
         public ManagementObjectCollection Get()
         {
-            return new ManagementObjectCollection(new List<ManagementObject>());
+            List<ManagementObject> objects = new List<ManagementObject>();
+            if (query == "Select * From Win32_USBHub")
+            {
+                foreach (LVModuleInfo module in LVModuleDriver.GetModules(9063))
+                    objects.Add(new ManagementObject("USB\\VID_0BAD&PID_0011\\" + module.SerialNumber));
+                foreach (LVModuleInfo module in LVModuleDriver.GetModules(8960))
+                    objects.Add(new ManagementObject("USB\\VID_0BAD&PID_0012\\" + module.SerialNumber));
+            }
+            return new ManagementObjectCollection(objects);
         }
 
         public void Dispose()
