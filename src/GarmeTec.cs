@@ -495,6 +495,8 @@ namespace RaltaLia.GarmeTec
             if (((GarmeTecModule)this.mCurrentModule).ConnectionMode == ModuleConnectionMode.STANDALONE || ((GarmeTecModule)this.mCurrentModule).ConnectionMode == ModuleConnectionMode.VIRTUAL)
             {
                 this.module9063Connected = false;
+                this.module8960Connected = false;
+                this.module8540Connected = false;
                 this.module8960Selected = -1;
                 this.module8540Selected = -1;
             }

@@ -103,18 +103,21 @@ namespace RaltaLia.GarmeTec
 
             // Only 9063 error states are reset per controller. The 8960 state is reset once, on
             // controller 0.
+            bool answered = true;
             for (int i = 0; i < controller.GetLength(0); i++)
             {
                 if (controller[i] != null)
                 {
+                    answered &= GetErrorType9063(i) != LVEmsGlobal.ErrorType.NoAnswer;
                     SetErrorType9063(i, LVEmsGlobal.ErrorType.NoError);
                 }
             }
+            answered &= GetErrorType8960() != LVEmsGlobal.ErrorType.LostModule;
             SetErrorType8960(LVEmsGlobal.ErrorType.NoError);
 
-            // Returns true only when controller 0 runs in simulation mode. It throws if slot 0 is
-            // null.
-            return (((LVEmsDaiController)controller[0]).GetConnectionMode() == ModuleConnectionMode.STANDALONE);
+            // Returns true when the hardware answered: no controller reported its module silent
+            // when InitModules opened it. It throws if slot 0 is null.
+            return answered;
         }
 
         public override void Start()

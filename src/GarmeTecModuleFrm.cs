@@ -528,22 +528,27 @@ namespace RaltaLia.GarmeTec
         }
 
         /// <summary>
-        /// Activates a function set on a chosen module from a .dfu file the user picks.
+        /// Activates a function set on a chosen module from a .dfu file the user picks: the module's
+        /// controller lets go of it for the updater.
         /// </summary>
         private void OnFunctionSetUpgrade(object sender, EventArgs e)
         {
             List<string> serials = new List<string>();
             List<int> types = new List<int>();
+            List<IEmsDaiController> controllers = new List<IEmsDaiController>();
             for (int i = 0; i < newSettings.Length; i++)
             {
-                serials.Add("LV-9063 " + ((IEmsDaiController)Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), i)).GetModuleSerialNumber());
+                controllers.Add((IEmsDaiController)Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), i));
+                serials.Add("LV-9063 " + controllers[i].GetModuleSerialNumber());
                 types.Add(9063);
             }
-            string serial8960 = ((IEmsDaiController)Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), 0)).GetModule8960SerialNumber();
+            IEmsDaiController controller0 = (IEmsDaiController)Module.AcqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), 0);
+            string serial8960 = controller0.GetModule8960SerialNumber();
             if (serial8960 != "")
             {
                 serials.Add("LV-8960 " + serial8960);
                 types.Add(8960);
+                controllers.Add(controller0);
             }
             if (serials.Count == 0)
                 return;
@@ -559,6 +564,7 @@ namespace RaltaLia.GarmeTec
                 file.Filter = "Function set (*.dfu)|*.dfu";
                 if (file.ShowDialog(this) != DialogResult.OK)
                     return;
+                controllers[dialog.ModuleSelected].CloseLVDAM();
                 ErrorCode errorCode = new FirmwareUpdater(moduleType, file.FileName).LaunchUpdateProcedure();
                 GarmeTec.GetApp().ValidateErrorCode(errorCode, moduleType, false);
             }

@@ -61,11 +61,21 @@ namespace RaltaLia.GarmeTec.Acq
             }
         }
 
+        /// <summary>
+        /// The instances in use: a disposed controller is not counted until it is given a module
+        /// again.
+        /// </summary>
         public int GetNbInstance(Type type)
         {
             lock (instances)
             {
-                return InstancesOf(type).Count;
+                int count = 0;
+                foreach (object instance in InstancesOf(type).Values)
+                {
+                    if (!(instance is LVEmsDaiController) || !((LVEmsDaiController)instance).disposed)
+                        count++;
+                }
+                return count;
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LVModules;
 
 namespace RaltaLia.GarmeTec.LVEmsCommon
 {
@@ -7,9 +8,29 @@ namespace RaltaLia.GarmeTec.LVEmsCommon
     /// </summary>
     public static class ModuleFunctionality
     {
+        /// <summary>
+        /// One entry per plugged-in module of that model, in the driver's order: its USB device id
+        /// and the numbers of the functions its function-set mask holds, then -1.
+        /// </summary>
         public static List<LVEmsFunctionality> GetModuleFunctionality(LVEmsGlobal.Module module)
         {
-            return new List<LVEmsFunctionality>();
+            List<LVEmsFunctionality> found = new List<LVEmsFunctionality>();
+            bool is9063 = module == LVEmsGlobal.Module.LV9063;
+            foreach (LVModuleInfo info in LVModuleDriver.GetModules(is9063 ? 9063 : 8960))
+            {
+                LVEmsFunctionality functionality = new LVEmsFunctionality();
+                functionality.deviceId = (is9063 ? @"USB\VID_0BAD&PID_0011\" : @"USB\VID_0BAD&PID_0012\") + info.SerialNumber;
+                int count = 0;
+                for (int function = 0; function < functionality.functionality.Length; function++)
+                {
+                    if ((info.Mask & (1 << function)) != 0)
+                        functionality.functionality[count++] = function;
+                }
+                while (count < functionality.functionality.Length)
+                    functionality.functionality[count++] = -1;
+                found.Add(functionality);
+            }
+            return found;
         }
     }
 
