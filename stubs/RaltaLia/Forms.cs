@@ -103,12 +103,14 @@ namespace RaltaLia.Windows.Forms
         /// </summary>
         public void SetLanguage(string cultureName)
         {
+            mLanguage = cultureName;
             if (InvokeRequired)
             {
-                BeginInvoke(new MethodInvoker(delegate { SetLanguage(cultureName); }));
+                // A window whose handle is not created yet is translated when it is loaded.
+                if (IsHandleCreated)
+                    BeginInvoke(new MethodInvoker(delegate { SetLanguage(cultureName); }));
                 return;
             }
-            mLanguage = cultureName;
             Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo(cultureName);
             OnTranslate(this, EventArgs.Empty);
         }
