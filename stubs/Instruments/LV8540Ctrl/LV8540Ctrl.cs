@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LV8540Ctrl
 {
     public class LV8540Ctrl : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LV8540Ctrl() : base(typeof(RaltaLia.Instruments.LV8540CtrlSerializable))
+        public LV8540Ctrl() : base(typeof(RaltaLia.Instruments.LV8540CtrlSerializable), RaltaLia.Instruments.StandInRole.Plain)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVAnalogOutput
 {
     public class LVAnalogOutput : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVAnalogOutput() : base(typeof(RaltaLia.Instruments.LVAnalogOutputSerializable))
+        public LVAnalogOutput() : base(typeof(RaltaLia.Instruments.LVAnalogOutputSerializable), RaltaLia.Instruments.StandInRole.Plain)
         {
         }
     }

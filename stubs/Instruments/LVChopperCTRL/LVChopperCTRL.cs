@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVChopperCTRL
 {
     public class LVChopperCTRL : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVChopperCTRL() : base(typeof(RaltaLia.Instruments.LVChopperCtrlSerializable))
+        public LVChopperCTRL() : base(typeof(RaltaLia.Instruments.LVChopperCtrlSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

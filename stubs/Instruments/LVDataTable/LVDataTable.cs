@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVDataTable
 {
     public class LVDataTable : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVDataTable() : base(typeof(global::LVDataTable.LVDataTableSerializable))
+        public LVDataTable() : base(typeof(global::LVDataTable.LVDataTableSerializable), RaltaLia.Instruments.StandInRole.DataTable)
         {
         }
     }

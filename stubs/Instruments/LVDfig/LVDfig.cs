@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVDfig
 {
     public class LVDfig : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVDfig() : base(typeof(RaltaLia.Instruments.LVDfigSerializable))
+        public LVDfig() : base(typeof(RaltaLia.Instruments.LVDfigSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

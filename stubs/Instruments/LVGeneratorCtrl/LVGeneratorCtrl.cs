@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVGeneratorCtrl
 {
     public class LVGeneratorCtrl : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVGeneratorCtrl() : base(typeof(RaltaLia.Instruments.LVGeneratorCtrlSerializable))
+        public LVGeneratorCtrl() : base(typeof(RaltaLia.Instruments.LVGeneratorCtrlSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

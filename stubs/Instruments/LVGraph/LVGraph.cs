@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVGraph
 {
     public class LVGraph : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVGraph() : base(null)
+        public LVGraph() : base(null, RaltaLia.Instruments.StandInRole.Graph)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVHarmonic
 {
     public class LVHarmonic : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVHarmonic() : base(typeof(RaltaLia.Instruments.LVHarmonicEmsSerializable))
+        public LVHarmonic() : base(typeof(RaltaLia.Instruments.LVHarmonicEmsSerializable), RaltaLia.Instruments.StandInRole.Data)
         {
         }
     }

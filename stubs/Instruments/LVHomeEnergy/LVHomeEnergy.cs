@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVHomeEnergy
 {
     public class LVHomeEnergy : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVHomeEnergy() : base(typeof(RaltaLia.Instruments.LVHomeEnergySerializable))
+        public LVHomeEnergy() : base(typeof(RaltaLia.Instruments.LVHomeEnergySerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVHvdc
 {
     public class LVHvdc : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVHvdc() : base(typeof(RaltaLia.Instruments.LVHvdcSerializable))
+        public LVHvdc() : base(typeof(RaltaLia.Instruments.LVHvdcSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.GarmeTec.LVMeteringEms
 {
     public class LVMeteringEms : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVMeteringEms() : base(typeof(RaltaLia.Instruments.LVMeteringEmsSerializable))
+        public LVMeteringEms() : base(typeof(RaltaLia.Instruments.LVMeteringEmsSerializable), RaltaLia.Instruments.StandInRole.Data)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVPhasor
 {
     public class LVPhasor : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVPhasor() : base(typeof(RaltaLia.Instruments.LVPhasorEmsSerializable))
+        public LVPhasor() : base(typeof(RaltaLia.Instruments.LVPhasorEmsSerializable), RaltaLia.Instruments.StandInRole.Data)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVPmsm
 {
     public class LVPmsm : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVPmsm() : base(typeof(RaltaLia.Instruments.LVPmsmSerializable))
+        public LVPmsm() : base(typeof(RaltaLia.Instruments.LVPmsmSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVPwmRectifier
 {
     public class LVPwmRectifier : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVPwmRectifier() : base(typeof(RaltaLia.Instruments.LVPwmRectifierSerializable))
+        public LVPwmRectifier() : base(typeof(RaltaLia.Instruments.LVPwmRectifierSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.GarmeTec.LVScopeEms
 {
     public class LVScopeEms : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVScopeEms() : base(typeof(RaltaLia.Instruments.LVScopeEmsSerializable))
+        public LVScopeEms() : base(typeof(RaltaLia.Instruments.LVScopeEmsSerializable), RaltaLia.Instruments.StandInRole.Data)
         {
         }
     }

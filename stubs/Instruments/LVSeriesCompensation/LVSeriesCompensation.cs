@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVSeriesCompensation
 {
     public class LVSeriesCompensation : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVSeriesCompensation() : base(typeof(RaltaLia.Instruments.LVSeriesCompensationSerializable))
+        public LVSeriesCompensation() : base(typeof(RaltaLia.Instruments.LVSeriesCompensationSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVStatCom
 {
     public class LVStatCom : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVStatCom() : base(typeof(RaltaLia.Instruments.LVStatComSerializable))
+        public LVStatCom() : base(typeof(RaltaLia.Instruments.LVStatComSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

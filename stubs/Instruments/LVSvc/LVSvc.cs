@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVSvc
 {
     public class LVSvc : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVSvc() : base(typeof(RaltaLia.Instruments.LVSvcSerializable))
+        public LVSvc() : base(typeof(RaltaLia.Instruments.LVSvcSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVSynchroscope
 {
     public class LVSynchroscope : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVSynchroscope() : base(typeof(RaltaLia.Instruments.LVSynchroscopeSerializable))
+        public LVSynchroscope() : base(typeof(RaltaLia.Instruments.LVSynchroscopeSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }

@@ -3,7 +3,7 @@ namespace RaltaLia.Instruments.LVThyristorCtrl
 {
     public class LVThyristorCtrl : RaltaLia.Instruments.LVInstrumentStandIn
     {
-        public LVThyristorCtrl() : base(typeof(RaltaLia.Instruments.LVThyristorCtrlSerializable))
+        public LVThyristorCtrl() : base(typeof(RaltaLia.Instruments.LVThyristorCtrlSerializable), RaltaLia.Instruments.StandInRole.Control)
         {
         }
     }
