@@ -497,6 +497,12 @@ namespace RaltaLia.GarmeTec
                 this.module9063Connected = false;
                 this.module8960Selected = -1;
                 this.module8540Selected = -1;
+                // Each simulated slot has every function (bits 0 to 13).
+                CreateLV9063Packages(3);
+                for (int i = 0; i < 3; i++)
+                {
+                    SetLV9063Packages(i, 16383);
+                }
             }
 
             // Each selected 9063 is read up to 5 times while the result is Error. Once any module

@@ -325,9 +325,37 @@ namespace RaltaLia.GarmeTec
                 return false;
             }
 
-            StartInstrument(instrument, instance, indexInModule);
+            // The instrument is given the 9063 module(s) it runs on as " n" arguments.
+            string arguments = "";
+            string secondModule = "";
+            int feature = Array.IndexOf(FEATURE_INSTRUMENTS, instrument.Name);
+            if (instrument.Name == "LVAnalogOutput")
+                arguments = GetModuleAOIndex(indexInModule, 0);
+            else if (feature == (int)LVEmsGlobal.Features.HVDC)
+                GetHVDCIndexes(ref arguments, ref secondModule, instance);
+            else if (feature >= 0)
+                arguments = GetModuleIndex((LVEmsGlobal.Features)(feature > (int)LVEmsGlobal.Features.DFIG ? 0 : feature), instance);
+            else if (instrument.Name == "LV8960Ctrl" || instrument.Name == "LV8540Ctrl")
+                arguments = Get9063IndexFor((int)Math.Pow(2, (int)LVEmsGlobal.Features.ScopeEms));
+
+            StartInstrument(instrument, instance, indexInModule, arguments + secondModule);
+
+            // The extra modules of PMSG, dual DFIG and SCADA STATCOM are taken with their
+            // instrument, when a control module is left for them; closing it releases them.
+            if (instrument.Name == "LVPmsm")
+                SetModuleIndexForPMSG(GetNbControlStarted() < module9063Index.GetLength(0));
+            if (instrument.Name == "LVDfig")
+                SetModuleIndexForDFIGDual(GetNbControlStarted() < module9063Index.GetLength(0));
+            if (instrument.Name == "LVStatCom")
+                SetModuleIndexForScadaStatCom(true);
             return true;
         }
+
+        /// <summary>
+        /// The instruments by LVEmsGlobal.Features value (row of featureModule); the data
+        /// instruments after them share the ScopeEms row.
+        /// </summary>
+        private static readonly string[] FEATURE_INSTRUMENTS = { "LVScopeEms", "LVChopperCTRL", "LVThyristorCtrl", "LVHomeEnergy", "LVSeriesCompensation", "LVPwmRectifier", "LVPmsm", "LVHvdc", "LVSvc", "", "LVGeneratorCtrl", "LVStatCom", "LVSynchroscope", "LVDfig", "LVPhasor", "LVMeteringEms", "LVHarmonic" };
 
         public void ActivateInstrument(string instrument, int index)
         {
@@ -2276,9 +2304,9 @@ namespace RaltaLia.GarmeTec
                 }
             }
 
-            // Called with the raw instance for every instrument type, not only analog outputs. The
-            // instance must be 0 or 1.
-            SetAnalogOutputRunning( e.Instance, false );
+            // Only an analog output's closing stops it; its instance is 0 or 1.
+            if (instrumentType == "LVAnalogOutput")
+                SetAnalogOutputRunning( e.Instance, false );
 
             if (instrumentType == "LVAnalogOutput")
             {
