@@ -202,9 +202,10 @@ namespace GarmeTec.Tests
         public void ClosingAnInstrumentFreesItsModule()
         {
             Open("LVChopperCTRL");
-            Open("LVThyristorCtrl");
+            LVInstrumentStandIn thyristor = Open("LVThyristorCtrl");
             Open("LVHomeEnergy");
-            Close("LVThyristorCtrl");
+            fixture.Ui(delegate { thyristor.Close(); });
+            WaitFor(() => !Module.IsInstrumentRunning("LVThyristorCtrl"));
             Assert.EndsWith("9063 module: 1", Control<Label>(Open("LVSvc"), "title").Text);
             Close("LVChopperCTRL", "LVHomeEnergy", "LVSvc");
         }

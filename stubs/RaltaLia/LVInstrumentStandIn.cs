@@ -182,18 +182,30 @@ namespace RaltaLia.Instruments
         }
 
         /// <summary>
-        /// Closed by its close box or by the proxy: Closing is raised once, from another thread.
+        /// Closed by its close box: Closing is raised from another thread, unless the module
+        /// closed it.
         /// </summary>
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
-            RaiseClosing();
+            if (Interlocked.Exchange(ref closingRaised, 1) == 0)
+                RaiseClosing();
         }
 
-        internal void RaiseClosing()
+        /// <summary>
+        /// Closed by the module, which waits for Closing: it is raised from another thread, and the
+        /// window closes later.
+        /// </summary>
+        internal void CloseFromModule()
         {
-            if (Interlocked.Exchange(ref closingRaised, 1) == 0)
-                Raise(delegate { instrument.RaiseClosing(new LVInstrumentEventArgs(GetType(), instance)); });
+            closingRaised = 1;
+            RaiseClosing();
+            Queue(Close);
+        }
+
+        private void RaiseClosing()
+        {
+            Raise(delegate { instrument.RaiseClosing(new LVInstrumentEventArgs(GetType(), instance)); });
         }
 
         private void RaiseSavingState()
@@ -591,7 +603,7 @@ namespace RaltaLia.Instruments
 
     /// <summary>
     /// What the module calls on the instrument: the window, its saved state and the 44 pushes,
-    /// each pushed as it comes.
+    /// each shown as it comes.
     /// </summary>
     public class StandInProxy : MarshalByRefObject, IWindowsFormProxy, ISerializableProxy, IEmsProxy
     {
@@ -614,8 +626,7 @@ namespace RaltaLia.Instruments
         /// </summary>
         public void Close()
         {
-            form.RaiseClosing();
-            form.Queue(delegate { form.Close(); });
+            form.CloseFromModule();
         }
 
         public void ResetSettings() { form.ResetSettings(); }
