@@ -231,7 +231,7 @@ namespace GarmeTec.Tests
             LVInstrumentStandIn chopper = Open("LVChopperCTRL");
             Assert.Equal(units.ToString(), chopper.Pushed("Units"));
             Assert.Equal(network.ToString(), chopper.Pushed("AC network"));
-            Assert.Equal("16383 16383 16383 / 8960: 0", chopper.Pushed("Packages"));
+            Assert.Equal("16383 16383 16383 / 8960: " + fixture.App.GetLV8960Packages(), chopper.Pushed("Packages"));
             Assert.StartsWith("SIM-1 ", chopper.Pushed("Connection"));
 
             fixture.Ui(delegate { Module.UnitsType = LVEmsGlobal.UnitsEnum.Imperial; });
