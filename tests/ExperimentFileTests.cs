@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using RaltaLia.GarmeTec;
+using RaltaLia.Instruments;
 using Xunit;
 
 namespace GarmeTec.Tests
@@ -37,6 +38,58 @@ namespace GarmeTec.Tests
                 Thread.Sleep(50);
             }
             return null;
+        }
+
+        /// <summary>
+        /// Opens the instrument as its main-window command does.
+        /// </summary>
+        private void Open(string name)
+        {
+            fixture.Ui(delegate
+            {
+                foreach (object command in (System.Collections.IList)AppFixture.Get(fixture.Form, "commands"))
+                {
+                    if ((string)command.GetType().GetField("Name").GetValue(command) == name)
+                        ((ToolStripMenuItem)command.GetType().GetField("MenuItem").GetValue(command)).PerformClick();
+                }
+            });
+        }
+
+        private bool Running(string name)
+        {
+            return fixture.Ui(() => fixture.Module.IsInstrumentRunning(name));
+        }
+
+        [Fact]
+        public void ASavedExperimentOpensWithItsSettingsAndInstruments()
+        {
+            string path = Path.Combine(fixture.ConfigFolder, "experiment.gtx");
+            GarmeTecNewSettings settings = fixture.Ui(() => fixture.Form.GetNewSettingsPanel().Settings);
+            Open("LVPhasor");
+            Open("LVChopperCTRL");
+            fixture.Ui(delegate
+            {
+                settings["AI2Max"].Value = 5f;
+                fixture.Module.SetInstrumentSettings("LVPhasor", new LVPhasorEmsSerializable { Note = "saved" }, "3.10");
+            });
+            fixture.Ui(delegate
+            {
+                fixture.Form.SaveFile(path);
+                fixture.Module.CloseAllInstruments();
+                settings["AI2Max"].Value = 10f;
+            });
+            Assert.False(Running("LVPhasor"));
+
+            fixture.Ui(() => fixture.Form.OpenFile(path));
+
+            Assert.Equal(5f, settings["AI2Max"].Value);
+            Assert.True(Running("LVPhasor") && Running("LVChopperCTRL"));
+            Assert.Equal("saved", fixture.Ui(() => ((LVInstrumentSerializable)fixture.Module.Serialize("LVPhasor")).Note));
+            fixture.Ui(delegate
+            {
+                fixture.Module.CloseAllInstruments();
+                settings["AI2Max"].Value = 10f;
+            });
         }
 
         [Fact]
