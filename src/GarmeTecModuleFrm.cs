@@ -324,11 +324,6 @@ namespace RaltaLia.GarmeTec
             OnUiThread(delegate { instrumentStates[instrument].BackColor = state ? Color.LimeGreen : SystemColors.Control; });
         }
 
-        public bool GetInstrumentState(LVEmsGlobal.Instrument instrument)
-        {
-            return instrumentStates[instrument].BackColor == Color.LimeGreen;
-        }
-
         /// <summary>
         /// Lists the 9063 modules with their functions; the control functions follow them.
         /// </summary>

@@ -209,9 +209,9 @@ namespace GarmeTec.Tests
             Write(MODULE1 + OTHERS);
             Connect();
             Write("9063 0011A2B3 1864 3FFF overload=TPO\n" + OTHERS);
-            Until(() => fixture.Form.GetInstrumentState(LVEmsGlobal.Instrument.TPO));
+            Until(() => IndicatorLit(LVEmsGlobal.Instrument.TPO));
             Write(MODULE1 + OTHERS);
-            Until(() => !fixture.Form.GetInstrumentState(LVEmsGlobal.Instrument.TPO));
+            Until(() => !IndicatorLit(LVEmsGlobal.Instrument.TPO));
         }
 
         /// <summary>
@@ -316,6 +316,15 @@ namespace GarmeTec.Tests
             T found = null;
             Until(() => (found = fixture.Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible && (match == null || match(form))))) != null);
             return found;
+        }
+
+        /// <summary>
+        /// The main window's indicator of the instrument is lit.
+        /// </summary>
+        private bool IndicatorLit(LVEmsGlobal.Instrument instrument)
+        {
+            IDictionary indicators = (IDictionary)AppFixture.Get(fixture.Form, "instrumentStates");
+            return fixture.Ui(() => ((ToolStripStatusLabel)indicators[instrument]).BackColor == System.Drawing.Color.LimeGreen);
         }
 
         private static void Until(Func<bool> condition)

@@ -1,8 +1,10 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using RaltaLia.GarmeTec;
 using RaltaLia.GarmeTec.Acq;
 using RaltaLia.GarmeTec.LVEmsCommon;
+using RaltaLia.Instruments;
 using RaltaLia.Windows.Forms;
 using Xunit;
 
@@ -51,8 +53,10 @@ namespace GarmeTec.Tests
         }
 
         [Fact]
-        public void ApplySendsTheNetworkAndTheChannelsToTheControllers()
+        public void ApplySendsTheNetworkAndTheChannelsToTheControllersAndTheInstruments()
         {
+            Type chopper = Type.GetType("RaltaLia.Instruments.LVChopperCTRL.LVChopperCTRL, LVChopperCTRL");
+            fixture.Ui(() => fixture.Module.StartInstrumentIfAvailable(chopper, 0, 0));
             fixture.Ui(delegate
             {
                 Form.ACNetwork.SelectedIndex = 2;
@@ -65,6 +69,11 @@ namespace GarmeTec.Tests
             Assert.Equal(LVEmsGlobal.ACNetwork.Freq_50Hz_240V, Controller(1).acNetwork);
             Assert.Equal(100, Controller(0).simulationParameters[0].amplitude);
             Assert.Equal(50, Controller(0).simulationParameters[0].frequency);
+            LVInstrumentStandIn window = fixture.Ui(() => Application.OpenForms.OfType<LVInstrumentStandIn>().First(f => f.GetType() == chopper));
+            for (int i = 0; i < 100 && window.Pushed("AC network") != "Freq_50Hz_240V"; i++)
+                System.Threading.Thread.Sleep(50);
+            Assert.Equal("Freq_50Hz_240V", window.Pushed("AC network"));
+            fixture.Ui(() => fixture.Module.CloseInstrument("LVChopperCTRL"));
 
             fixture.Ui(delegate
             {
