@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using RaltaLia.GarmeTec.Acq;
@@ -403,7 +404,11 @@ namespace RaltaLia.GarmeTec
         public void SaveInstrumentState(IEmsSerializable savedState, Type instrumentType, int index)
         {
             string name = instrumentType.Name == "LVAnalogOutput" ? "LVAnalogOutput" + (index + 1) : instrumentType.Name;
-            SetInstrumentState(experiment, name, savedState);
+            foreach (string[] entry in INSTRUMENT_STATES)
+            {
+                if (entry[0] == name)
+                    typeof(GarmeTecSerializable).GetProperty(entry[1]).SetValue(experiment, savedState, null);
+            }
         }
 
         /// <summary>
@@ -421,15 +426,6 @@ namespace RaltaLia.GarmeTec
             new string[] { "LVSynchroscope", "Synchroscope" }, new string[] { "LVDataTable", "DataTable" }
         };
 
-        private static void SetInstrumentState(GarmeTecSerializable target, string name, IEmsSerializable state)
-        {
-            foreach (string[] entry in INSTRUMENT_STATES)
-            {
-                if (entry[0] == name)
-                    typeof(GarmeTecSerializable).GetProperty(entry[1]).SetValue(target, state, null);
-            }
-        }
-
         /// <summary>
         /// Writes the experiment: the settings shown in the panel and the state of every open
         /// instrument.
@@ -439,7 +435,8 @@ namespace RaltaLia.GarmeTec
             GarmeTecSerializable saved = new GarmeTecSerializable(settingsPanel.Settings);
             foreach (string[] entry in INSTRUMENT_STATES)
             {
-                SetInstrumentState(saved, entry[0], Module.Serialize(entry[0]) ?? (IEmsSerializable)typeof(GarmeTecSerializable).GetProperty(entry[1]).GetValue(experiment, null));
+                PropertyInfo state = typeof(GarmeTecSerializable).GetProperty(entry[1]);
+                state.SetValue(saved, Module.Serialize(entry[0]) ?? state.GetValue(experiment, null), null);
             }
             using (StreamWriter writer = new StreamWriter(path))
             {
