@@ -1209,7 +1209,7 @@ namespace RaltaLia.GarmeTec
         /// and reinitialised, then waits 3.5 s for the device before showing the selector and
         /// reconnecting.
         /// </summary>
-        private void SelectModule()
+        internal void SelectModule()
         {
             ((GarmeTecModule)this.mCurrentModule).ConnectionMode = ModuleConnectionMode.STANDALONE;
             ((IGarmeTec)this.mCurrentModule).InitModules();

@@ -531,7 +531,8 @@ namespace RaltaLia.GarmeTec
 
         /// <summary>
         /// Activates a function set on a chosen module from a .dfu file the user picks: the module's
-        /// controller lets go of it for the updater.
+        /// controller lets go of it for the updater; then the modules are selected again, as after
+        /// an automatic update.
         /// </summary>
         private void OnFunctionSetUpgrade(object sender, EventArgs e)
         {
@@ -564,12 +565,14 @@ namespace RaltaLia.GarmeTec
             using (OpenFileDialog file = new OpenFileDialog())
             {
                 file.Filter = "Function set (*.dfu)|*.dfu";
+                file.Title = Strings.CaptionUpgradeFile;
                 if (file.ShowDialog(this) != DialogResult.OK)
                     return;
                 controllers[dialog.ModuleSelected].CloseLVDAM();
                 ErrorCode errorCode = new FirmwareUpdater(moduleType, file.FileName).LaunchUpdateProcedure();
                 GarmeTec.GetApp().ValidateErrorCode(errorCode, moduleType, false);
             }
+            GarmeTec.GetApp().SelectModule();
         }
 
         /// <summary>

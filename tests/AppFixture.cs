@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -86,6 +88,35 @@ namespace GarmeTec.Tests
         public void Ui(Action action)
         {
             Form.Invoke(action);
+        }
+
+        /// <summary>
+        /// How long a test waits for what the program does on its own: a generous limit, for
+        /// slow machines.
+        /// </summary>
+        public const int WAIT_LIMIT = 30000;
+
+        /// <summary>
+        /// Waits until the condition holds; fails, naming what it waited for, after WAIT_LIMIT ms.
+        /// </summary>
+        public static void Until(Func<bool> condition, string what)
+        {
+            Stopwatch waited = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(waited.ElapsedMilliseconds < WAIT_LIMIT, "Waited " + WAIT_LIMIT / 1000 + " s for " + what);
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
+        /// Waits for a shown window of that type that matches.
+        /// </summary>
+        public T WaitFor<T>(Func<T, bool> match, string what) where T : Form
+        {
+            T found = null;
+            Until(() => (found = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible && match(form)))) != null, what);
+            return found;
         }
 
         public void Dispose()

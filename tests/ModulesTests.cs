@@ -5,9 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
-using System.Threading;
 using System.Windows.Forms;
 using RaltaLia;
 using RaltaLia.GarmeTec;
@@ -23,6 +20,8 @@ namespace GarmeTec.Tests
     /// <summary>
     /// REAL mode on the stand-in modules: the shared app is switched from VIRTUAL to REAL as its
     /// own code does (selector, DoConnection, the 1 s timer) and put back in VIRTUAL afterwards.
+    /// What the module tells the instruments is read in an oscilloscope opened as the main window
+    /// opens it.
     /// </summary>
     [Collection("App")]
     public class ModulesTests : IDisposable
@@ -33,7 +32,6 @@ namespace GarmeTec.Tests
         private readonly AppFixture fixture;
         private readonly object acNetwork;
         private readonly string modulesFile;
-        private Instrument instrument = new Instrument();
         private string[] hostArguments = Environment.GetCommandLineArgs();
 
         [DllImport("__Internal")]
@@ -51,8 +49,6 @@ namespace GarmeTec.Tests
             string[] arguments = (string[])hostArguments.Clone();
             arguments[0] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GarmeTec.exe");
             mono_runtime_set_main_args(arguments.Length, arguments);
-            lock (KnownInstruments)
-                KnownInstruments.Add(instrument.Known);
         }
 
         public void Dispose()
@@ -63,8 +59,7 @@ namespace GarmeTec.Tests
                 fixture.Ui(() => form.Close());
             fixture.Ui(delegate
             {
-                lock (KnownInstruments)
-                    KnownInstruments.Remove(instrument.Known);
+                fixture.Module.CloseAllInstruments();
                 AppFixture.Set(fixture.App, "isVirtual", true);
                 AppFixture.Set(fixture.App, "acNetwork", acNetwork);
                 AppFixture.Set(fixture.App, "port8540Index", -1);
@@ -167,11 +162,12 @@ namespace GarmeTec.Tests
         {
             Write(MODULE1);
             Connect();
+            LVInstrumentStandIn scope = OpenScope();
             Write(MODULE1 + MODULE2);
             LVModuleSelector selector = WaitFor<LVModuleSelector>();
             Assert.Equal(2, ((LVLabel[][])AppFixture.Get(selector, "funct9063CheckBox")).Length);
             Ok(selector);
-            Until(() => instrument.Told("SetConnectionState 0011C0DE ADDED"));
+            AppFixture.Until(() => scope.Pushed("Connection") == "0011C0DE ADDED", "the scope to be told 0011C0DE is ADDED");
             Assert.Equal("0011C0DE", Controller(1).GetModuleSerialNumber());
         }
 
@@ -180,27 +176,45 @@ namespace GarmeTec.Tests
         {
             Write(MODULE1 + MODULE2 + OTHERS);
             Connect();
+            LVInstrumentStandIn scope = OpenScope();
             Write(MODULE1 + OTHERS);
-            Until(() => instrument.Told("SetConnectionState 0011C0DE REMOVED"));
+            AppFixture.Until(() => scope.Pushed("Connection") == "0011C0DE REMOVED", "the scope to be told 0011C0DE is REMOVED");
             Assert.Null(Controller(1).thread9063);
             Assert.NotNull(Controller(0).thread9063);
 
             Write(MODULE1 + MODULE2 + OTHERS);
-            Until(() => instrument.Told("SetConnectionState 0011C0DE ADDED"));
+            AppFixture.Until(() => scope.Pushed("Connection") == "0011C0DE ADDED", "the scope to be told 0011C0DE is ADDED");
             Assert.NotNull(Controller(1).thread9063);
         }
 
-        [Fact]
-        public void NoAnswerStopsTheControllersAndShowsTheLostMessageOnce()
+        /// <summary>
+        /// A 9063 that stops answering, with or without an overload on, stops the control
+        /// functions (StopDfig is the last of them) and is told once.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void NoAnswerStopsTheControllersAndShowsTheLostMessageOnce(bool overload)
         {
             Write(MODULE1 + MODULE2 + OTHERS);
             Connect();
+            LVInstrumentStandIn scope = OpenScope();
+            if (overload)
+            {
+                Write("9063 0011A2B3 1864 3FFF overload=TPO\n" + MODULE2 + OTHERS);
+                AppFixture.Until(() => IndicatorLit(LVEmsGlobal.Instrument.TPO), "the TPO indicator to light");
+            }
+            int deconnections = fixture.Module.Get9063NbDeconnection();
             Write("9063 0011A2B3 1864 3FFF noanswer\n" + MODULE2 + OTHERS);
             Assert.Contains("0011A2B3", CloseMessage());
-            Assert.True(instrument.Told("StopChopper") && instrument.Told("StopDfig"));
-            Thread.Sleep(2500);
+            Assert.Equal("StopDfig", scope.Pushed("Command"));
+            int ticks = 0;
+            EventHandler tick = delegate { ticks++; };
+            fixture.Ui(delegate { fixture.App.ErrorTimer.Tick += tick; });
+            AppFixture.Until(() => ticks >= 2, "two more checks of the error timer");
+            fixture.Ui(delegate { fixture.App.ErrorTimer.Tick -= tick; });
             Assert.Empty(fixture.Ui(() => Application.OpenForms.Cast<Form>().Where(IsMessageBox).ToList()));
-            Assert.Equal(1, fixture.Module.Get9063NbDeconnection());
+            Assert.Equal(deconnections + 1, fixture.Module.Get9063NbDeconnection());
         }
 
         [Fact]
@@ -209,13 +223,14 @@ namespace GarmeTec.Tests
             Write(MODULE1 + OTHERS);
             Connect();
             Write("9063 0011A2B3 1864 3FFF overload=TPO\n" + OTHERS);
-            Until(() => IndicatorLit(LVEmsGlobal.Instrument.TPO));
+            AppFixture.Until(() => IndicatorLit(LVEmsGlobal.Instrument.TPO), "the TPO indicator to light");
             Write(MODULE1 + OTHERS);
-            Until(() => !IndicatorLit(LVEmsGlobal.Instrument.TPO));
+            AppFixture.Until(() => !IndicatorLit(LVEmsGlobal.Instrument.TPO), "the TPO indicator to go out");
         }
 
         /// <summary>
-        /// What GarmeTec.Check8960Error does for each state the 8960 reports.
+        /// What GarmeTec.Check8960Error does for each state the 8960 reports: the last Stop
+        /// call the instruments get (an overload stops the PMSM, then the chopper).
         /// </summary>
         [Theory]
         [InlineData("lost", "DlgMsgLost8960Connection", "Stop8960")]
@@ -225,16 +240,79 @@ namespace GarmeTec.Tests
         {
             Write(MODULE1 + OTHERS);
             Connect();
+            LVInstrumentStandIn scope = OpenScope();
             Write(MODULE1 + "8960 0012C4D5 645 7F " + state + "\n");
             if (messageKey != null)
                 Assert.Equal(Strings.ResourceManager.GetString(messageKey), CloseMessage());
-            Until(() => instrument.Told(stop));
-            Assert.Equal(messageKey == null, instrument.Told("StopPmsm"));
+            AppFixture.Until(() => scope.Pushed("Command") == stop, "the scope to be told " + stop);
         }
 
-        private ArrayList KnownInstruments
+        /// <summary>
+        /// Tools > Function Set Upgrade on the chosen module with the .dfu file picked in the file
+        /// dialog; gives the message shown, if any, and the selector that follows.
+        /// </summary>
+        private LVModuleSelector UpgradeFunctionSet(int module, string dfuFile, string contents, out string message)
         {
-            get { return (ArrayList)typeof(LVModule).GetField("mKnownInstruments", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fixture.Module); }
+            string path = Path.Combine(fixture.ConfigFolder, dfuFile);
+            File.WriteAllText(path, contents);
+            fixture.Form.BeginInvoke(new MethodInvoker(((ToolStripMenuItem)AppFixture.Get(fixture.Form, "functionSetUpgradeMenu")).PerformClick));
+            Form choice = WaitFor<Form>(form => form.Name == "LVModuleSelectionDlg");
+            fixture.Ui(delegate
+            {
+                ((RadioButton)choice.Controls.Find("radioBtnModule", true)[module]).Checked = true;
+                ((Button)choice.Controls.Find("btnOk", true)[0]).PerformClick();
+            });
+            Form files = WaitFor<Form>(form => form.Text == Strings.CaptionUpgradeFile);
+            fixture.Ui(delegate
+            {
+                object dialog = files.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(files);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+            });
+            string shown = null;
+            LVModuleSelector selector = null;
+            AppFixture.Until(delegate
+            {
+                if (shown == null && fixture.Ui(() => Application.OpenForms.Cast<Form>().Any(IsMessageBox)))
+                    shown = CloseMessage();
+                selector = fixture.Ui(() => Application.OpenForms.OfType<LVModuleSelector>().FirstOrDefault(form => form.Visible));
+                return selector != null;
+            }, "the module selector after the updater");
+            message = shown;
+            return selector;
+        }
+
+        /// <summary>
+        /// A function-set file activates its functions on the chosen module, which the selector
+        /// and the control-function menus show once the modules are selected again; a file the
+        /// updater cannot use gives the "not compatible" message and changes nothing.
+        /// </summary>
+        [Fact]
+        public void FunctionSetUpgradeActivatesTheFileOnTheChosenModule()
+        {
+            Write("9063 0011A2C7 1864 0041\n" + OTHERS);
+            Connect();
+            // As StartApp does in REAL mode.
+            fixture.Form.SetToolFunctionSetUpgrateMenu(true);
+            ToolStripMenuItem svc = null;
+            foreach (object command in (IList)AppFixture.Get(fixture.Form, "commands"))
+            {
+                if ((string)command.GetType().GetField("Name").GetValue(command) == "LVSvc")
+                    svc = (ToolStripMenuItem)command.GetType().GetField("MenuItem").GetValue(command);
+            }
+            Assert.False(fixture.Ui(() => svc.Enabled));
+
+            string message;
+            LVModuleSelector selector = UpgradeFunctionSet(0, "FunctionSet_SVC.dfu", "0141", out message);
+            Assert.Null(message);
+            Assert.Equal(3, ((LVLabel[][])AppFixture.Get(selector, "funct9063CheckBox"))[0].Length);
+            Ok(selector);
+            AppFixture.Until(() => fixture.Ui(() => svc.Enabled), "the SVC control to be offered");
+
+            Ok(UpgradeFunctionSet(1, "FunctionSet_PMSG.dfu", "PMSG", out message));
+            Assert.Contains(Strings.FileNotCompatible, message);
+            Assert.Contains("8960 0012C4D5 645 7F", File.ReadAllText(modulesFile));
+            AppFixture.Until(() => fixture.Module.ConnectionMode == ModuleConnectionMode.REAL && Controller(0).GetModule8960SerialNumber() == "0012C4D5", "the 8960 to be connected again");
         }
 
         private void Write(string modules)
@@ -305,7 +383,7 @@ namespace GarmeTec.Tests
         /// </summary>
         private string CloseMessage()
         {
-            Form box = WaitFor<Form>(IsMessageBox);
+            Form box = fixture.WaitFor<Form>(IsMessageBox, "a message box");
             string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
             fixture.Ui(() => box.Close());
             return text;
@@ -313,9 +391,25 @@ namespace GarmeTec.Tests
 
         private T WaitFor<T>(Func<T, bool> match = null) where T : Form
         {
-            T found = null;
-            Until(() => (found = fixture.Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible && (match == null || match(form))))) != null);
-            return found;
+            return fixture.WaitFor<T>(form => match == null || match(form), "a " + typeof(T).Name);
+        }
+
+        /// <summary>
+        /// Opens the oscilloscope as the main window does, on the module offered first when the
+        /// user is asked, and gives its window once the module has told it its connection.
+        /// </summary>
+        private LVInstrumentStandIn OpenScope()
+        {
+            Type scope = Type.GetType("RaltaLia.GarmeTec.LVScopeEms.LVScopeEms, LVScopeEms");
+            IAsyncResult opening = fixture.Form.BeginInvoke(new Func<bool>(() => fixture.Module.StartInstrumentIfAvailable(scope, 0, 0)));
+            AppFixture.Until(delegate
+            {
+                Form choice = fixture.Ui(() => Application.OpenForms["LVModuleSelectionDlg"]);
+                if (choice != null)
+                    fixture.Ui(() => ((Button)choice.Controls.Find("btnOk", true)[0]).PerformClick());
+                return opening.IsCompleted;
+            }, "the scope to start");
+            return fixture.WaitFor<LVInstrumentStandIn>(form => form.Text == "LVScopeEms 1" && form.Pushed("Connection") != null, "the scope's window");
         }
 
         /// <summary>
@@ -325,42 +419,6 @@ namespace GarmeTec.Tests
         {
             IDictionary indicators = (IDictionary)AppFixture.Get(fixture.Form, "instrumentStates");
             return fixture.Ui(() => ((ToolStripStatusLabel)indicators[instrument]).BackColor == System.Drawing.Color.LimeGreen);
-        }
-
-        private static void Until(Func<bool> condition)
-        {
-            for (int i = 0; i < 150 && !condition(); i++)
-                Thread.Sleep(100);
-            Assert.True(condition());
-        }
-
-        /// <summary>
-        /// An open instrument's proxy, recording what the module tells it.
-        /// </summary>
-        private class Instrument : RealProxy
-        {
-            public readonly LVModule.KnownInstrumentType Known = new LVModule.KnownInstrumentType(typeof(Instrument));
-            private List<string> calls = new List<string>();
-
-            public Instrument() : base(typeof(IEmsProxy))
-            {
-                Known.RemoteObjects.Add(GetTransparentProxy());
-            }
-
-            public bool Told(string call)
-            {
-                lock (calls)
-                    return calls.Contains(call);
-            }
-
-            public override IMessage Invoke(IMessage message)
-            {
-                IMethodCallMessage call = (IMethodCallMessage)message;
-                lock (calls)
-                    calls.Add(string.Join(" ", new object[] { call.MethodName }.Concat(call.Args)));
-                Type returned = ((MethodInfo)call.MethodBase).ReturnType;
-                return new ReturnMessage(returned.IsValueType && returned != typeof(void) ? Activator.CreateInstance(returned) : null, null, 0, call.LogicalCallContext, call);
-            }
         }
     }
 }

@@ -245,8 +245,8 @@ namespace RaltaLia.GarmeTec.Acq
         }
 
         /// <summary>
-        /// Counts the 9063 going from answering to silent or unplugged, and reports "noanswer" and
-        /// the overloads as they come and go.
+        /// Counts the 9063 going from answering to silent or unplugged, and reports "noanswer" and,
+        /// while it answers, the overloads as they come and go.
         /// </summary>
         private void Poll9063()
         {
@@ -261,7 +261,7 @@ namespace RaltaLia.GarmeTec.Acq
                 return;
             if (Comes(state9063, module.State, "noanswer"))
                 errorType9063 = LVEmsGlobal.ErrorType.NoAnswer;
-            for (int i = 0; i < OVERLOADS.Length; i++)
+            for (int i = 0; i < OVERLOADS.Length && answers; i++)
             {
                 if (Comes(state9063, module.State, OVERLOADS[i]))
                     errorType9063 = OVERLOADS_ON[i];

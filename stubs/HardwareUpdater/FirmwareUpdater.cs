@@ -1,8 +1,12 @@
 // Stand-in for the maker's firmware updater of the 9063 and 8960 modules: it "flashes" the module
-// the program let go of (LVModuleDriver.Release) by writing the .dfu file's version (the number
-// after the last 'v' of its name) into the modules file.
+// the program let go of (LVModuleDriver.Release) through the modules file, then opens it again. A
+// .dfu file that holds text is a function set: that text is the function-set mask in hex, as the
+// modules file writes it, and becomes the module's mask. An empty .dfu file is a firmware: the
+// number after the last 'v' of its name becomes the module's version. Any other file cannot be
+// used (ErrorInApplicationMode).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using LVModules;
@@ -30,8 +34,8 @@ namespace RaltaLia.GarmeTecHardwareUpdater
         }
 
         /// <summary>
-        /// ErrorInApplicationMode when no module of the type was let go of (it is still in use),
-        /// ErrorTooManyDeviceInDFU when several were.
+        /// ErrorInApplicationMode when no module of the type was let go of (it is still in use) or
+        /// the file cannot be used, ErrorTooManyDeviceInDFU when several modules were let go of.
         /// </summary>
         public ErrorCode LaunchUpdateProcedure()
         {
@@ -40,11 +44,18 @@ namespace RaltaLia.GarmeTecHardwareUpdater
                 return ErrorCode.ErrorInApplicationMode;
             if (modules.Count > 1)
                 return ErrorCode.ErrorTooManyDeviceInDFU;
+            string functionSet = File.ReadAllText(dfuPath).Trim();
             string name = Path.GetFileNameWithoutExtension(dfuPath);
-            int version = Convert.ToInt32(name.Substring(name.ToLower().LastIndexOf('v') + 1));
-            LVModuleDriver.SetVersion(moduleType, modules[0].SerialNumber, version);
+            int value;
+            ErrorCode result = ErrorCode.NoError;
+            if (functionSet != "" && int.TryParse(functionSet, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out value))
+                LVModuleDriver.SetMask(moduleType, modules[0].SerialNumber, value);
+            else if (functionSet == "" && int.TryParse(name.Substring(name.ToLower().LastIndexOf('v') + 1), out value))
+                LVModuleDriver.SetVersion(moduleType, modules[0].SerialNumber, value);
+            else
+                result = ErrorCode.ErrorInApplicationMode;
             LVModuleDriver.Open(modules[0].SerialNumber);
-            return ErrorCode.NoError;
+            return result;
         }
     }
 

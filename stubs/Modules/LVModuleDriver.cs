@@ -129,10 +129,27 @@ namespace LVModules
         /// </summary>
         public static void SetVersion(int model, string serialNumber, int version)
         {
+            SetWord(model, serialNumber, "", version.ToString());
+        }
+
+        /// <summary>
+        /// Writes the module's new function-set mask into its line of the file.
+        /// </summary>
+        public static void SetMask(int model, string serialNumber, int mask)
+        {
+            SetWord(model, serialNumber, @"\d+\s+", mask.ToString("X4"));
+        }
+
+        /// <summary>
+        /// Replaces the first word of the module's line after its serial number and what before
+        /// matches.
+        /// </summary>
+        private static void SetWord(int model, string serialNumber, string before, string word)
+        {
             string[] lines = File.ReadAllLines(FilePath);
-            Regex module = new Regex(@"^(\s*" + model + @"\s+" + Regex.Escape(serialNumber) + @"\s+)\d+");
+            Regex module = new Regex(@"^(\s*" + model + @"\s+" + Regex.Escape(serialNumber) + @"\s+" + before + @")\w+");
             for (int i = 0; i < lines.Length; i++)
-                lines[i] = module.Replace(lines[i], "${1}" + version);
+                lines[i] = module.Replace(lines[i], "${1}" + word);
             File.WriteAllLines(FilePath, lines);
         }
     }
