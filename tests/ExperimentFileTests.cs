@@ -1,6 +1,6 @@
+using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using RaltaLia.GarmeTec;
 using RaltaLia.Instruments;
@@ -16,28 +16,6 @@ namespace GarmeTec.Tests
         public ExperimentFileTests(AppFixture fixture)
         {
             this.fixture = fixture;
-        }
-
-        /// <summary>
-        /// Waits for a window with this title, closes it and gives its text.
-        /// </summary>
-        private string CloseWindow(string title)
-        {
-            for (int i = 0; i < 100; i++)
-            {
-                Form found = fixture.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible));
-                if (found != null)
-                {
-                    return fixture.Ui(delegate
-                    {
-                        string text = string.Join(" ", found.Controls.Cast<Control>().Select(c => c.Text));
-                        found.Close();
-                        return text;
-                    });
-                }
-                Thread.Sleep(50);
-            }
-            return null;
         }
 
         /// <summary>
@@ -65,6 +43,8 @@ namespace GarmeTec.Tests
         {
             string path = Path.Combine(fixture.ConfigFolder, "experiment.gtx");
             GarmeTecNewSettings settings = fixture.Ui(() => fixture.Form.GetNewSettingsPanel().Settings);
+            object aiMax = settings["AI2Max"].Value;
+            object encoder = settings["DIEncoderValue"].Value;
             Open("LVPhasor");
             Open("LVChopperCTRL");
             fixture.Ui(delegate
@@ -85,11 +65,21 @@ namespace GarmeTec.Tests
             Assert.Equal(5f, settings["AI2Max"].Value);
             Assert.True(Running("LVPhasor") && Running("LVChopperCTRL"));
             Assert.Equal("saved", fixture.Ui(() => ((LVInstrumentSerializable)fixture.Module.Serialize("LVPhasor")).Note));
+            // The file keeps the encoder as a count, so opening it changed the encoder too.
             fixture.Ui(delegate
             {
                 fixture.Module.CloseAllInstruments();
-                settings["AI2Max"].Value = 10f;
+                settings["AI2Max"].Value = aiMax;
+                settings["DIEncoderValue"].Value = encoder;
             });
+        }
+
+        /// <summary>
+        /// The titles of the instruments' windows.
+        /// </summary>
+        private string[] OpenInstruments()
+        {
+            return fixture.Ui(() => Application.OpenForms.OfType<LVInstrumentStandIn>().Select(form => form.Text).OrderBy(title => title).ToArray());
         }
 
         [Fact]
@@ -97,13 +87,22 @@ namespace GarmeTec.Tests
         {
             string path = Path.Combine(fixture.ConfigFolder, "not-an-experiment.gtx");
             File.WriteAllText(path, "<NotAnExperiment />");
-            GarmeTecNewSettings settings = fixture.Ui(() => fixture.Form.GetNewSettings(0));
-            object aiMax = settings["AI1Max"].Value;
+            Open("LVPhasor");
+            AppFixture.Until(() => Running("LVPhasor"), "the phasor to open");
+            GarmeTecNewSettings settings = fixture.Ui(() => fixture.Form.GetNewSettingsPanel().Settings);
+            object aiMax = settings["AI2Max"].Value;
+            string[] instruments = OpenInstruments();
 
-            fixture.Form.BeginInvoke(new MethodInvoker(delegate { fixture.Form.OpenFile(path); }));
+            IAsyncResult opening = fixture.Form.BeginInvoke(new MethodInvoker(delegate { fixture.Form.OpenFile(path); }));
 
-            Assert.NotNull(CloseWindow(fixture.Ui(() => RaltaLia.GarmeTec.Resources.Translation.Strings.MsgFileErrorTitle)));
-            Assert.Equal(aiMax, settings["AI1Max"].Value);
+            string title = RaltaLia.GarmeTec.Resources.Translation.Strings.MsgFileErrorTitle;
+            Form box = fixture.WaitFor<Form>(form => form.Text == title, "the message box " + title);
+            fixture.Ui(delegate { box.Close(); });
+            fixture.Form.EndInvoke(opening);
+            Assert.Same(settings, fixture.Ui(() => fixture.Form.GetNewSettingsPanel().Settings));
+            Assert.Equal(aiMax, settings["AI2Max"].Value);
+            Assert.Equal(instruments, OpenInstruments());
+            fixture.Ui(() => fixture.Module.CloseAllInstruments());
         }
     }
 }

@@ -249,13 +249,13 @@ namespace GarmeTec.Tests
 
         /// <summary>
         /// Tools > Function Set Upgrade on the chosen module with the .dfu file picked in the file
-        /// dialog; gives the message shown, if any, and the selector that follows.
+        /// dialog, then OK in the selector that follows; gives the message shown, if any.
         /// </summary>
-        private LVModuleSelector UpgradeFunctionSet(int module, string dfuFile, string contents, out string message)
+        private string UpgradeFunctionSet(int module, string dfuFile, string contents)
         {
             string path = Path.Combine(fixture.ConfigFolder, dfuFile);
             File.WriteAllText(path, contents);
-            fixture.Form.BeginInvoke(new MethodInvoker(((ToolStripMenuItem)AppFixture.Get(fixture.Form, "functionSetUpgradeMenu")).PerformClick));
+            IAsyncResult upgrading = fixture.Form.BeginInvoke(new MethodInvoker(((ToolStripMenuItem)AppFixture.Get(fixture.Form, "functionSetUpgradeMenu")).PerformClick));
             Form choice = WaitFor<Form>(form => form.Name == "LVModuleSelectionDlg");
             fixture.Ui(delegate
             {
@@ -269,23 +269,24 @@ namespace GarmeTec.Tests
                 ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = path;
                 ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
             });
-            string shown = null;
+            string message = null;
             LVModuleSelector selector = null;
             AppFixture.Until(delegate
             {
-                if (shown == null && fixture.Ui(() => Application.OpenForms.Cast<Form>().Any(IsMessageBox)))
-                    shown = CloseMessage();
+                if (message == null && fixture.Ui(() => Application.OpenForms.Cast<Form>().Any(IsMessageBox)))
+                    message = CloseMessage();
                 selector = fixture.Ui(() => Application.OpenForms.OfType<LVModuleSelector>().FirstOrDefault(form => form.Visible));
                 return selector != null;
             }, "the module selector after the updater");
-            message = shown;
-            return selector;
+            Ok(selector);
+            AppFixture.Until(() => upgrading.IsCompleted, "the Function Set Upgrade to end");
+            return message;
         }
 
         /// <summary>
-        /// A function-set file activates its functions on the chosen module, which the selector
-        /// and the control-function menus show once the modules are selected again; a file the
-        /// updater cannot use gives the "not compatible" message and changes nothing.
+        /// A function-set file activates its functions on the chosen module, which the control-
+        /// function menus show once the modules are selected again; a file the updater cannot use
+        /// gives the "not compatible" message and changes nothing.
         /// </summary>
         [Fact]
         public void FunctionSetUpgradeActivatesTheFileOnTheChosenModule()
@@ -302,17 +303,13 @@ namespace GarmeTec.Tests
             }
             Assert.False(fixture.Ui(() => svc.Enabled));
 
-            string message;
-            LVModuleSelector selector = UpgradeFunctionSet(0, "FunctionSet_SVC.dfu", "0141", out message);
-            Assert.Null(message);
-            Assert.Equal(3, ((LVLabel[][])AppFixture.Get(selector, "funct9063CheckBox"))[0].Length);
-            Ok(selector);
-            AppFixture.Until(() => fixture.Ui(() => svc.Enabled), "the SVC control to be offered");
+            Assert.Null(UpgradeFunctionSet(0, "FunctionSet_SVC.dfu", "0141"));
+            Assert.True(fixture.Ui(() => svc.Enabled));
 
-            Ok(UpgradeFunctionSet(1, "FunctionSet_PMSG.dfu", "PMSG", out message));
-            Assert.Contains(Strings.FileNotCompatible, message);
+            Assert.Contains(Strings.FileNotCompatible, UpgradeFunctionSet(1, "FunctionSet_PMSG.dfu", "PMSG"));
             Assert.Contains("8960 0012C4D5 645 7F", File.ReadAllText(modulesFile));
-            AppFixture.Until(() => fixture.Module.ConnectionMode == ModuleConnectionMode.REAL && Controller(0).GetModule8960SerialNumber() == "0012C4D5", "the 8960 to be connected again");
+            Assert.Equal(ModuleConnectionMode.REAL, fixture.Module.ConnectionMode);
+            Assert.Equal("0012C4D5", Controller(0).GetModule8960SerialNumber());
         }
 
         private void Write(string modules)

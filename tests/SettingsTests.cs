@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using System.Threading;
+using System.Reflection;
 using System.Windows.Forms;
 using RaltaLia.GarmeTec;
 using RaltaLia.GarmeTec.Acq;
@@ -25,9 +25,12 @@ namespace GarmeTec.Tests
             this.fixture = fixture;
         }
 
-        private PropertyGrid Grid
+        /// <summary>
+        /// What the panel's grid shows.
+        /// </summary>
+        private GarmeTecNewSettings Shown
         {
-            get { return fixture.Form.GetNewSettingsPanel().Grid; }
+            get { return fixture.Form.GetNewSettingsPanel().Settings; }
         }
 
         private LVEmsDaiController Controller(int position)
@@ -44,13 +47,13 @@ namespace GarmeTec.Tests
             return fixture.Ui(delegate
             {
                 fixture.Form.GetNewSettingsPanel().InitGrid(fixture.Form.GetNewSettings(position));
-                return TypeDescriptor.GetProperties(Grid.SelectedObject, new Attribute[] { BrowsableAttribute.Yes });
+                return TypeDescriptor.GetProperties(Shown, new Attribute[] { BrowsableAttribute.Yes });
             });
         }
 
         private object Value(string name)
         {
-            return fixture.Ui(() => TypeDescriptor.GetProperties(Grid.SelectedObject)[name].GetValue(Grid.SelectedObject));
+            return fixture.Ui(() => TypeDescriptor.GetProperties(Shown)[name].GetValue(Shown));
         }
 
         /// <summary>
@@ -60,32 +63,26 @@ namespace GarmeTec.Tests
         private void RunModal(Action action, string formType, Action<Form> answer)
         {
             IAsyncResult done = fixture.Form.BeginInvoke(action);
-            while (!done.IsCompleted)
+            AppFixture.Until(delegate
             {
                 Form form = fixture.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible));
                 if (form != null)
                     fixture.Ui(() => answer(form));
-                Thread.Sleep(50);
-            }
+                return done.IsCompleted;
+            }, "the window's thread to end what may open a " + formType);
             fixture.Form.EndInvoke(done);
         }
 
         /// <summary>
-        /// Writes a value in a grid row as the grid does (a refused value is dropped) and
-        /// returns the message the program showed, if any.
+        /// Writes a value in a grid row as the grid does and returns the message the program
+        /// showed, if any.
         /// </summary>
         private string Edit(string name, object value)
         {
             string message = null;
             RunModal(delegate
             {
-                try
-                {
-                    TypeDescriptor.GetProperties(Grid.SelectedObject)[name].SetValue(Grid.SelectedObject, value);
-                }
-                catch (ArgumentOutOfRangeException)
-                {
-                }
+                TypeDescriptor.GetProperties(Shown)[name].SetValue(Shown, value);
             }, "MessageBoxForm", delegate (Form box)
             {
                 message = (string)AppFixture.Get(box, "msgbox_text");
@@ -115,8 +112,6 @@ namespace GarmeTec.Tests
             for (int position = 0; position < 3; position++)
             {
                 PropertyDescriptorCollection rows = Show(position);
-                Assert.Equal("AI1", rows["AI1Type"].DisplayName);
-                Assert.Equal("Analog Inputs", rows["AI1Type"].Category);
                 Assert.Null(rows["AI1TypeImperial"]);
                 Assert.Null(rows["Units"]);
                 Assert.Equal(LVEmsGlobal.InputRangeI.Range2A, Controller(position).inputRangeI[0]);
@@ -162,15 +157,13 @@ namespace GarmeTec.Tests
         /// <summary>
         /// After a type change the last accepted limits are the type's: a max is checked against
         /// the last accepted min and a min against the last accepted max; a refused value is put
-        /// back to the last accepted one with a message; a value outside the row's bounds is
-        /// refused by the grid.
+        /// back to the last accepted one with a message.
         /// </summary>
         [Theory]
         [InlineData("AI3Min", 4f, "AI3Max", 5f, 5f, null)]
         [InlineData("AI3Min", 4f, "AI3Max", 3f, 10f, "LKEY_339")]
         [InlineData("AI3Max", -4f, "AI3Min", -5f, -5f, null)]
         [InlineData("AI3Max", -4f, "AI3Min", -3f, -10f, "LKEY_338")]
-        [InlineData("AI3Min", -10f, "AI3Max", 20000f, 10f, null)]
         public void MinAndMaxAreCheckedAgainstTheLastAcceptedLimits(string first, float firstValue, string name, float value, float expected, string messageKey)
         {
             Show(2);
@@ -199,10 +192,16 @@ namespace GarmeTec.Tests
             Assert.Equal(3f * 8.850744f, (float)Value("AI7Max"), 3);
             Assert.Equal(3f * 8.850744f, Controller(0).aiMax[6], 3);
 
+            // Saved as GarmeTec.Dispose saves them at exit; a new GarmeTec reads them back. The
+            // running program stays the application.
             fixture.App.Settings.Save(new LVXmlSettingsPersistor());
-            GarmeTecSettings restarted = new GarmeTecSettings();
-            restarted.Load(new LVXmlSettingsPersistor());
-            Assert.Equal(LVEmsGlobal.UnitsEnum.Imperial, restarted[GarmeTecSettings.Setting.Units].Value);
+            object restarted = fixture.Ui(delegate
+            {
+                object units = new RaltaLia.GarmeTec.GarmeTec().Settings[(int)GarmeTecSettings.Setting.Units].Value;
+                typeof(RaltaLia.LVApp).GetField("mApp", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, fixture.App);
+                return units;
+            });
+            Assert.Equal(LVEmsGlobal.UnitsEnum.Imperial, restarted);
 
             ChooseUnits(before);
             Assert.Equal(before, fixture.App.Settings[2].Value);

@@ -56,6 +56,7 @@ namespace GarmeTec.Tests
         public void ApplySendsTheNetworkAndTheChannelsToTheControllersAndTheInstruments()
         {
             Type chopper = Type.GetType("RaltaLia.Instruments.LVChopperCTRL.LVChopperCTRL, LVChopperCTRL");
+            int network = fixture.Ui(() => Form.ACNetwork.SelectedIndex);
             fixture.Ui(() => fixture.Module.StartInstrumentIfAvailable(chopper, 0, 0));
             fixture.Ui(delegate
             {
@@ -70,14 +71,12 @@ namespace GarmeTec.Tests
             Assert.Equal(100, Controller(0).simulationParameters[0].amplitude);
             Assert.Equal(50, Controller(0).simulationParameters[0].frequency);
             LVInstrumentStandIn window = fixture.Ui(() => Application.OpenForms.OfType<LVInstrumentStandIn>().First(f => f.GetType() == chopper));
-            for (int i = 0; i < 100 && window.Pushed("AC network") != "Freq_50Hz_240V"; i++)
-                System.Threading.Thread.Sleep(50);
-            Assert.Equal("Freq_50Hz_240V", window.Pushed("AC network"));
+            AppFixture.Until(() => window.Pushed("AC network") == "Freq_50Hz_240V", "the chopper to be told the network");
             fixture.Ui(() => fixture.Module.CloseInstrument("LVChopperCTRL"));
 
             fixture.Ui(delegate
             {
-                Form.ACNetwork.SelectedIndex = 1;
+                Form.ACNetwork.SelectedIndex = network;
                 Click("okButton");
             });
         }
@@ -111,17 +110,9 @@ namespace GarmeTec.Tests
             {
                 typeof(GarmeTecModuleFrm).GetMethod("OnOffsets", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(fixture.Form, new object[] { null, null });
             }));
-            LVOffsetsForm offsets = null;
-            for (int i = 0; i < 100 && (offsets == null || !fixture.Ui(() => offsets.Visible)); i++)
-            {
-                System.Threading.Thread.Sleep(50);
-                offsets = fixture.Ui(() => Application.OpenForms.OfType<LVOffsetsForm>().FirstOrDefault());
-            }
-            Assert.NotNull(offsets);
+            LVOffsetsForm offsets = fixture.WaitFor<LVOffsetsForm>(form => true, "the offsets dialog");
             fixture.Ui(delegate { ((LVButton)AppFixture.Get(offsets, "cancelButton")).PerformClick(); });
-            for (int i = 0; i < 100 && !fixture.Ui(() => offsets.IsDisposed); i++)
-                System.Threading.Thread.Sleep(50);
-            Assert.True(offsets.IsDisposed);
+            AppFixture.Until(() => fixture.Ui(() => offsets.IsDisposed), "the offsets dialog to close");
         }
     }
 }
