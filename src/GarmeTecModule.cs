@@ -330,24 +330,38 @@ namespace RaltaLia.GarmeTec
             string secondModule = "";
             int feature = Array.IndexOf(FEATURE_INSTRUMENTS, instrument.Name);
             if (instrument.Name == "LVAnalogOutput")
+            {
                 arguments = GetModuleAOIndex(indexInModule, 0);
+            }
             else if (feature == (int)LVEmsGlobal.Features.HVDC)
+            {
                 GetHVDCIndexes(ref arguments, ref secondModule, instance);
+            }
             else if (feature >= 0)
+            {
                 arguments = GetModuleIndex((LVEmsGlobal.Features)(feature > (int)LVEmsGlobal.Features.DFIG ? 0 : feature), instance);
+            }
             else if (instrument.Name == "LV8960Ctrl" || instrument.Name == "LV8540Ctrl")
+            {
                 arguments = Get9063IndexFor((int)Math.Pow(2, (int)LVEmsGlobal.Features.ScopeEms));
+            }
 
             StartInstrument(instrument, instance, indexInModule, arguments + secondModule);
 
             // The extra modules of PMSG, dual DFIG and SCADA STATCOM are taken with their
             // instrument, when a control module is left for them; closing it releases them.
             if (instrument.Name == "LVPmsm")
+            {
                 SetModuleIndexForPMSG(GetNbControlStarted() < module9063Index.GetLength(0));
+            }
             if (instrument.Name == "LVDfig")
+            {
                 SetModuleIndexForDFIGDual(GetNbControlStarted() < module9063Index.GetLength(0));
+            }
             if (instrument.Name == "LVStatCom")
+            {
                 SetModuleIndexForScadaStatCom(true);
+            }
             return true;
         }
 

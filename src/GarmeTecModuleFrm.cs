@@ -170,8 +170,8 @@ namespace RaltaLia.GarmeTec
 
             modulesView.Dock = DockStyle.Fill;
             modulesView.View = View.Details;
-            modulesView.Columns.Add("Module", 180);
-            modulesView.Columns.Add("Functions", 360);
+            modulesView.Columns.Add("", 180);
+            modulesView.Columns.Add("", 360);
 
             settingsPanel.Dock = DockStyle.Right;
             settingsPanel.Width = 300;
@@ -199,12 +199,16 @@ namespace RaltaLia.GarmeTec
             }
             foreach (KeyValuePair<ToolStripItem, string> text in menuTexts)
             {
-                string value = Strings.ResourceManager.GetString(text.Value) ?? text.Value;
+                string value = Strings.ResourceManager.GetString(text.Value);
+                if (value == null)
+                    value = text.Value;
                 if (text.Key is ToolStripButton)
                     text.Key.ToolTipText = value;
                 else
                     text.Key.Text = value;
             }
+            modulesView.Columns[0].Text = Strings.LKEY_340;
+            modulesView.Columns[1].Text = Strings.LKEY_350;
             if (shownModule9063 != null)
                 Set9063Module(shownModule9063, null);
             if (serialNumberPosition >= 0)
@@ -286,9 +290,18 @@ namespace RaltaLia.GarmeTec
             settingsPanel.SetSerialNumber(text);
         }
 
-        public void SetConnectionMode(RaltaLia.ModuleConnectionMode mode)
+        public void SetConnectionMode(ModuleConnectionMode mode)
         {
-            OnUiThread(delegate { connectionModeLabel.Text = mode.ToString(); });
+            string textKey = "LKEY_346";
+            if (mode == ModuleConnectionMode.REAL)
+                textKey = "LKEY_343";
+            else if (mode == ModuleConnectionMode.STANDALONE)
+                textKey = "LKEY_345";
+            OnUiThread(delegate
+            {
+                menuTexts[connectionModeLabel] = textKey;
+                connectionModeLabel.Text = Strings.ResourceManager.GetString(textKey);
+            });
         }
 
         public void SetACNetwork(LVEmsGlobal.ACNetwork network)
@@ -436,7 +449,10 @@ namespace RaltaLia.GarmeTec
             foreach (string[] entry in INSTRUMENT_STATES)
             {
                 PropertyInfo state = typeof(GarmeTecSerializable).GetProperty(entry[1]);
-                state.SetValue(saved, Module.Serialize(entry[0]) ?? state.GetValue(experiment, null), null);
+                object savedState = Module.Serialize(entry[0]);
+                if (savedState == null)
+                    savedState = state.GetValue(experiment, null);
+                state.SetValue(saved, savedState, null);
             }
             using (StreamWriter writer = new StreamWriter(path))
             {

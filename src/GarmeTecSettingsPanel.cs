@@ -23,11 +23,6 @@ namespace RaltaLia.GarmeTec
             Controls.Add(serialLabel);
         }
 
-        public PropertyGrid Grid
-        {
-            get { return grid; }
-        }
-
         public GarmeTecNewSettings Settings
         {
             get { return (GarmeTecNewSettings)grid.SelectedObject; }

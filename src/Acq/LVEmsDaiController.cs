@@ -29,8 +29,6 @@ namespace RaltaLia.GarmeTec.Acq
         private volatile ModuleConnectionMode connectionMode = ModuleConnectionMode.STANDALONE;
         private int module9063Index = -1;
         private int module8960Index = -1;
-        private int module8540Index = -1;
-        private int portCom8540 = -1;
         private volatile LVEmsGlobal.ErrorType errorType9063 = LVEmsGlobal.ErrorType.NoError;
         private volatile LVEmsGlobal.ErrorType errorType8960 = LVEmsGlobal.ErrorType.NoError;
         private volatile int nb9063Deconnection;
@@ -50,7 +48,6 @@ namespace RaltaLia.GarmeTec.Acq
         /// counts only the controllers in use.
         /// </summary>
         internal bool disposed;
-        private IDataTableProxy dataTable;
 
         internal LVEmsGlobal.ACNetwork acNetwork;
         internal LVEmsSignal[] simulationParameters = new LVEmsSignal[16];
@@ -84,14 +81,15 @@ namespace RaltaLia.GarmeTec.Acq
             disposed = false;
         }
 
+        /// <summary>
+        /// The 8540 is neither polled nor simulated: its index and port are not kept.
+        /// </summary>
         public void SetModule8540Index(int index)
         {
-            module8540Index = index;
         }
 
         public void SetPortCom8540(int comNumber)
         {
-            portCom8540 = comNumber;
         }
 
         /// <summary>
@@ -347,14 +345,18 @@ namespace RaltaLia.GarmeTec.Acq
 
         public string GetModuleSerialNumber()
         {
-            if (connectionMode == ModuleConnectionMode.REAL)
-                return serialNumber9063 ?? "";
-            return "SIM-" + (module9063Index + 1);
+            if (connectionMode != ModuleConnectionMode.REAL)
+                return "SIM-" + (module9063Index + 1);
+            if (serialNumber9063 == null)
+                return "";
+            return serialNumber9063;
         }
 
         public string GetModule8960SerialNumber()
         {
-            return connectionMode == ModuleConnectionMode.REAL ? serialNumber8960 ?? "" : "";
+            if (connectionMode != ModuleConnectionMode.REAL || serialNumber8960 == null)
+                return "";
+            return serialNumber8960;
         }
 
         /// <summary>
@@ -368,9 +370,11 @@ namespace RaltaLia.GarmeTec.Acq
                 LVModuleDriver.Release(serialNumber8960);
         }
 
+        /// <summary>
+        /// The controller sends no data to the data table.
+        /// </summary>
         public void SetIDataTableProxy(IDataTableProxy dataTableProxy)
         {
-            dataTable = dataTableProxy;
         }
 
         public void SetAIInputRange(int channel, float min, float max)

@@ -19,7 +19,7 @@ namespace RaltaLia.GarmeTec.LVEmsCommon
             foreach (LVModuleInfo info in LVModuleDriver.GetModules(is9063 ? 9063 : 8960))
             {
                 LVEmsFunctionality functionality = new LVEmsFunctionality();
-                functionality.deviceId = (is9063 ? @"USB\VID_0BAD&PID_0011\" : @"USB\VID_0BAD&PID_0012\") + info.SerialNumber;
+                functionality.deviceId = (is9063 ? "USB\\VID_0BAD&PID_0011\\" : "USB\\VID_0BAD&PID_0012\\") + info.SerialNumber;
                 int count = 0;
                 for (int function = 0; function < functionality.functionality.Length; function++)
                 {
@@ -66,7 +66,10 @@ namespace RaltaLia.GarmeTec.LVEmsCommon
 
         public static Module9063Packages[] GetPackages(List<LVEmsFunctionality> modules)
         {
-            return modules.ConvertAll(module => new Module9063Packages(module)).ToArray();
+            Module9063Packages[] packages = new Module9063Packages[modules.Count];
+            for (int i = 0; i < modules.Count; i++)
+                packages[i] = new Module9063Packages(modules[i]);
+            return packages;
         }
     }
 
@@ -78,7 +81,10 @@ namespace RaltaLia.GarmeTec.LVEmsCommon
 
         public static Module8960Packages[] GetPackages(List<LVEmsFunctionality> modules)
         {
-            return modules.ConvertAll(module => new Module8960Packages(module)).ToArray();
+            Module8960Packages[] packages = new Module8960Packages[modules.Count];
+            for (int i = 0; i < modules.Count; i++)
+                packages[i] = new Module8960Packages(modules[i]);
+            return packages;
         }
     }
 }

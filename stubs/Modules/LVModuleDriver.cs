@@ -14,7 +14,6 @@ namespace LVModules
     /// </summary>
     public class LVModuleInfo
     {
-        public int Model;
         public string SerialNumber = "";
         public int Version;
         public int Mask;
@@ -61,7 +60,6 @@ namespace LVModules
                 if (words.Length < 2 || words[0] != model.ToString())
                     continue;
                 LVModuleInfo module = new LVModuleInfo();
-                module.Model = model;
                 if (model == 8540)
                 {
                     module.Port = words[1];

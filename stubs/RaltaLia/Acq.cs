@@ -54,13 +54,8 @@ namespace RaltaLia.Acq
     [Serializable]
     public abstract class LVAcqData
     {
-        private LVAcqDataType mDataType;
-        private byte[] mData;
-
         protected LVAcqData(LVAcqDataType dataType, int nbBytes)
         {
-            mDataType = dataType;
-            mData = new byte[nbBytes];
         }
 
         public abstract object Clone();

@@ -15,14 +15,9 @@ namespace RaltaLia.Windows.Forms
     /// <summary>
     /// Keeps the translation id of each control of a form.
     /// </summary>
-    [ProvideProperty("TranslationID", typeof(Control))]
     public class LVLanguagePropertyProvider : Component, IExtenderProvider
     {
         private Hashtable mIds = new Hashtable();
-
-        public LVLanguagePropertyProvider()
-        {
-        }
 
         public LVLanguagePropertyProvider(IContainer container)
         {
@@ -33,11 +28,6 @@ namespace RaltaLia.Windows.Forms
         public bool CanExtend(object extendee)
         {
             return extendee is Control;
-        }
-
-        public string GetTranslationID(Control control)
-        {
-            return (string)mIds[control];
         }
 
         public void SetTranslationID(Control control, string id)

@@ -129,12 +129,12 @@ namespace RaltaLia
 
         public virtual Form StartApp()
         {
-            return DoFunctSelection() ? mMainForm : null;
+            return null;
         }
 
         public virtual bool DoFunctSelection()
         {
-            return mModules.Count > 0;
+            return false;
         }
 
         public override void Dispose()

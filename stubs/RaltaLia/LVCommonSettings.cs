@@ -11,16 +11,8 @@ namespace RaltaLia
 {
     public class LVSettingCategory
     {
-        private string mName;
-
         public LVSettingCategory(string name)
         {
-            mName = name;
-        }
-
-        public string Name
-        {
-            get { return mName; }
         }
     }
 

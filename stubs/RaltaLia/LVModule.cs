@@ -26,7 +26,6 @@ namespace RaltaLia
 
     public enum ConnectState
     {
-        Connected,
         Disconnected
     }
 
@@ -78,11 +77,6 @@ namespace RaltaLia
             public KnownInstrumentType(Type type)
             {
                 mType = type;
-            }
-
-            public Type Type
-            {
-                get { return mType; }
             }
 
             public string Name
@@ -218,7 +212,6 @@ namespace RaltaLia
 
         public virtual void StartInstrument(Type type)
         {
-            StartInstrument(type, 0, 0);
         }
 
         public void StartInstrument(Type type, int instance, int indexInModule)
@@ -268,18 +261,11 @@ namespace RaltaLia
         }
 
         /// <summary>
-        /// Connects to the instrument factory at channelUri and adds the objects it creates for
-        /// types to the known instrument.
+        /// The module connects to the instrument factory at channelUri and takes the objects it
+        /// creates for types.
         /// </summary>
         protected virtual void InitRemotingRelationship(Type[] types, string knownInstrumentName, string channelUri)
         {
-            IFactory factory = (IFactory)RemotingServices.Connect(typeof(IFactory), channelUri);
-            lock (mKnownInstruments)
-            {
-                foreach (Type type in types)
-                    ((KnownInstrumentType)mKnownInstruments[knownInstrumentName]).RemoteObjects.Add(factory.CreateInstance(type, null));
-            }
-            mRemotingInitializationInProgress = false;
         }
 
         protected virtual void OnInstrumentClosing(LVInstrumentEventArgs e)

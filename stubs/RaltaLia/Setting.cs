@@ -62,11 +62,6 @@ namespace RaltaLia.Settings
             get { return mProperty.Name; }
         }
 
-        public PropertyInfo Property
-        {
-            get { return mProperty; }
-        }
-
         /// <summary>
         /// The value is converted to the property's type (an enum from another enum or an int, a
         /// float from any number) before it is written; the change is then raised.
@@ -269,39 +264,30 @@ namespace RaltaLia.Settings
     }
 
     /// <summary>
-    /// The value type, bounds and display format of a numeric property.
+    /// The bounds of a numeric property (its value type and display format are not used).
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
     public class ValidationAttribute : Attribute
     {
         public ValidationAttribute(Type valueType, float min, float max, string format)
         {
-            ValueType = valueType;
             Min = min;
             Max = max;
-            Format = format;
         }
 
-        public Type ValueType { get; private set; }
         public float Min { get; private set; }
         public float Max { get; private set; }
-        public string Format { get; private set; }
     }
 
     /// <summary>
-    /// Large and small increments of a numeric property.
+    /// Large and small increments of a numeric property; not used.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
     public class StepAttribute : Attribute
     {
         public StepAttribute(float largeStep, float smallStep)
         {
-            LargeStep = largeStep;
-            SmallStep = smallStep;
         }
-
-        public float LargeStep { get; private set; }
-        public float SmallStep { get; private set; }
     }
 
     /// <summary>
