@@ -178,13 +178,11 @@ namespace GarmeTec.Tests
             Connect();
             LVInstrumentStandIn scope = OpenScope();
             Write(MODULE1 + OTHERS);
-            AppFixture.Until(() => scope.Pushed("Connection") == "0011C0DE REMOVED", "the scope to be told 0011C0DE is REMOVED");
-            Assert.Null(Controller(1).thread9063);
+            AppFixture.Until(() => scope.Pushed("Connection") == "0011C0DE REMOVED" && Controller(1).thread9063 == null, "the scope to be told 0011C0DE is REMOVED and its polling to stop");
             Assert.NotNull(Controller(0).thread9063);
 
             Write(MODULE1 + MODULE2 + OTHERS);
-            AppFixture.Until(() => scope.Pushed("Connection") == "0011C0DE ADDED", "the scope to be told 0011C0DE is ADDED");
-            Assert.NotNull(Controller(1).thread9063);
+            AppFixture.Until(() => scope.Pushed("Connection") == "0011C0DE ADDED" && Controller(1).thread9063 != null, "the scope to be told 0011C0DE is ADDED and its polling to start");
         }
 
         /// <summary>
