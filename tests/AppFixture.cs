@@ -78,6 +78,19 @@ namespace GarmeTec.Tests
         }
 
         /// <summary>
+        /// The main window's menu item that opens the named instrument.
+        /// </summary>
+        public ToolStripMenuItem MenuItem(string name, int indexInModule)
+        {
+            foreach (object command in (System.Collections.IList)Get(Form, "commands"))
+            {
+                if ((string)command.GetType().GetField("Name").GetValue(command) == name && (int)command.GetType().GetField("IndexInModule").GetValue(command) == indexInModule)
+                    return (ToolStripMenuItem)command.GetType().GetField("MenuItem").GetValue(command);
+            }
+            return null;
+        }
+
+        /// <summary>
         /// Runs on the program's window thread.
         /// </summary>
         public T Ui<T>(Func<T> action)

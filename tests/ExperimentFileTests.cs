@@ -23,14 +23,7 @@ namespace GarmeTec.Tests
         /// </summary>
         private void Open(string name)
         {
-            fixture.Ui(delegate
-            {
-                foreach (object command in (System.Collections.IList)AppFixture.Get(fixture.Form, "commands"))
-                {
-                    if ((string)command.GetType().GetField("Name").GetValue(command) == name)
-                        ((ToolStripMenuItem)command.GetType().GetField("MenuItem").GetValue(command)).PerformClick();
-                }
-            });
+            fixture.Ui(delegate { fixture.MenuItem(name, 0).PerformClick(); });
         }
 
         private bool Running(string name)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
 using RaltaLia;
@@ -39,16 +38,7 @@ namespace GarmeTec.Tests
 
         private void Click(string name, int indexInModule = 0)
         {
-            foreach (object command in (IList)AppFixture.Get(fixture.Form, "commands"))
-            {
-                if ((string)Field(command, "Name") == name && (int)Field(command, "IndexInModule") == indexInModule)
-                    fixture.Form.BeginInvoke(new MethodInvoker(((ToolStripMenuItem)Field(command, "MenuItem")).PerformClick));
-            }
-        }
-
-        private static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name).GetValue(target);
+            fixture.Form.BeginInvoke(new MethodInvoker(fixture.MenuItem(name, indexInModule).PerformClick));
         }
 
         private LVInstrumentStandIn Window(string title)

@@ -293,12 +293,7 @@ namespace GarmeTec.Tests
             Connect();
             // As StartApp does in REAL mode.
             fixture.Form.SetToolFunctionSetUpgrateMenu(true);
-            ToolStripMenuItem svc = null;
-            foreach (object command in (IList)AppFixture.Get(fixture.Form, "commands"))
-            {
-                if ((string)command.GetType().GetField("Name").GetValue(command) == "LVSvc")
-                    svc = (ToolStripMenuItem)command.GetType().GetField("MenuItem").GetValue(command);
-            }
+            ToolStripMenuItem svc = fixture.MenuItem("LVSvc", 0);
             Assert.False(fixture.Ui(() => svc.Enabled));
 
             Assert.Null(UpgradeFunctionSet(0, "FunctionSet_SVC.dfu", "0141"));
