@@ -720,6 +720,7 @@ namespace RaltaLia.GarmeTec
                 {
                     List<LVEmsFunctionality> savedModule9063Functionality = ((IGarmeTec)this.mCurrentModule).GetModuleFunctionality(LVEmsGlobal.Module.LV9063);
                     List<LVEmsFunctionality> savedModule8960Functionality = ((IGarmeTec)this.mCurrentModule).GetModuleFunctionality(LVEmsGlobal.Module.LV8960);
+                    selForm.Dispose();
                     selForm = new LVModuleSelector(savedModule9063Functionality, savedModule8960Functionality, port8540Index);
                     selForm.HelpNamespace = this.helpNamespace;
                     selForm.HelpFileName = this.helpFileName;
@@ -984,13 +985,14 @@ namespace RaltaLia.GarmeTec
             bool is8960Reconnected = false;
 
             string serialNumber = "";
+            string addedSerialNumber = "";
             ArrayList array9063 = new ArrayList();
             ArrayList array8960 = new ArrayList();
             // All comparisons must run before connected9063 and connected8960 are overwritten,
             // because the removed and reconnected checks compare against the previous tick.
             BuidConnectedModuleList(ref module9063, ref module8960);
-            is9063Added = IsModule9063Added(module9063, ref serialNumber);
-            is8960Added = IsModule8960Added(module8960, ref serialNumber);
+            is9063Added = IsModule9063Added(module9063, ref addedSerialNumber);
+            is8960Added = IsModule8960Added(module8960, ref addedSerialNumber);
             is9063Removed = IsModule9063Removed(module9063, ref array9063);
             is8960Removed = IsModule8960Removed(module8960, ref serialNumber);
             is9063Reconnected = IsModule9063Reconnected(module9063, ref array8960);
@@ -999,13 +1001,12 @@ namespace RaltaLia.GarmeTec
             connected9063 = (ArrayList)module9063.Clone();
             connected8960 = (ArrayList)module8960.Clone();
 
-            // When both a 9063 and an 8960 are new, serialNumber holds the 8960's serial, since
-            // that check runs second. The later Removed and Reconnected checks overwrite it, but
-            // this branch does not read them.
+            // When both a 9063 and an 8960 are new, addedSerialNumber holds the 8960's serial,
+            // since that check runs second. The Removed and Reconnected checks keep theirs apart.
             if (is9063Added || is8960Added)
             {
                 SelectModule();
-                ((GarmeTecModule)this.mCurrentModule).SetConnectionState(serialNumber, LVEmsGlobal.ConnectionState.ADDED);
+                ((GarmeTecModule)this.mCurrentModule).SetConnectionState(addedSerialNumber, LVEmsGlobal.ConnectionState.ADDED);
             }
             else 
             {

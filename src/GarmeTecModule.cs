@@ -1085,7 +1085,8 @@ namespace RaltaLia.GarmeTec
                     if ( knownInstrument.Name == instrName )
                     {
                         // Always takes entry 1 and loops until one object is left. The loop only
-                        // ends if the closing handler removes entries from this list.
+                        // ends if the closing handler, or a failed Close(), removes entries from
+                        // this list.
                         while ( knownInstrument.RemoteObjects.Count > 1 )
                         {
                             object remobj = knownInstrument.RemoteObjects[1];
@@ -1106,9 +1107,18 @@ namespace RaltaLia.GarmeTec
                                 catch ( System.Exception exc )
                                 {
                                     Trace.WriteLine( "GarmeTecModuleFrm : " + knownInstrument.Name + exc.Message );
+                                    // A closing handler that did start is released and let finish.
+                                    // When none comes, the pair is dropped, so the loop and the
+                                    // wait below end.
+                                    waitForClose.Set();
+                                    if ( !waitForClosingEvent.WaitOne( 5000 ) )
+                                    {
+                                        knownInstrument.RemoteObjects.RemoveRange( 0, 2 );
+                                        waitForClosingEvent.Set();
+                                    }
                                 }
-                                // Set even when Close() threw, so a closing handler that did start
-                                // is released. WaitOne blocks until that handler finishes.
+                                // Set even when Close() threw. WaitOne blocks until the closing
+                                // handler finishes.
                                 waitForClose.Set();
                                 waitForClosingEvent.WaitOne();
                             }
@@ -1184,102 +1194,107 @@ namespace RaltaLia.GarmeTec
         public void Deserialize( string name, IEmsSerializable instrumentSerializable, string daiVersion )
         {
             // Serialises restores. The next caller waits until this one has started its instrument
-            // and applied its settings.
+            // and applied its settings, or failed.
             loadingDeserialize.WaitOne();
-            GarmeTec Garmetec = (GarmeTec)GarmeTec.GetApp(typeof(GarmeTec));
-            switch ( name )
+            try
             {
-                case "LVPhasor" :
-                    // Restored instruments always start as instance 0. Only the second analog
-                    // output uses index 1 within the module.
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVPhasor.LVPhasor, LVPhasor" ) , 0, 0 );
-                break;
-
-                case "LVDataTable" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVDataTable.LVDataTable, LVDataTable" ) , 0, 0 );
-                break;
-
-                case "LV8960Ctrl" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LV8960Ctrl.LV8960Ctrl, LV8960Ctrl" ) , 0, 0 );
-                break;
-
-                case "LV8540Ctrl" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LV8540Ctrl.LV8540Ctrl, LV8540Ctrl" ) , 0, 0 );
-                break;
-
-                case "LVChopperCTRL" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVChopperCTRL.LVChopperCTRL, LVChopperCTRL" ) , 0, 0 );
-                break;
-
-                case "LVPmsm":
-                    StartInstrument(Type.GetType("RaltaLia.Instruments.LVPmsm.LVPmsm, LVPmsm"), 0, 0);
-                break;
-
-                case "LVGeneratorCtrl":
-                    StartInstrument(Type.GetType("RaltaLia.Instruments.LVGeneratorCtrl.LVGeneratorCtrl, LVGeneratorCtrl"), 0, 0);
-                break;
-
-                case "LVHomeEnergy" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVHomeEnergy.LVHomeEnergy, LVHomeEnergy" ) , 0, 0 );
-                break;
-
-                case "LVScopeEms" :
-                    StartInstrument( Type.GetType( "RaltaLia.GarmeTec.LVScopeEms.LVScopeEms, LVScopeEms" ) , 0, 0 );
-                break;
-
-                case "LVHarmonic" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVHarmonic.LVHarmonic, LVHarmonic" ) , 0, 0 );
-                break;
-
-                case "LVMeteringEms" :
-                    StartInstrument( Type.GetType( "RaltaLia.GarmeTec.LVMeteringEms.LVMeteringEms, LVMeteringEms" ) , 0, 0 );
-                break;
-
-                case "LVThyristorCtrl" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVThyristorCtrl.LVThyristorCtrl, LVThyristorCtrl" ) , 0, 0 );
-                break;
-
-                case "LVSvc" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVSvc.LVSvc, LVSvc" ) , 0, 0 );
+                GarmeTec Garmetec = (GarmeTec)GarmeTec.GetApp(typeof(GarmeTec));
+                switch ( name )
+                {
+                    case "LVPhasor" :
+                        // Restored instruments always start as instance 0. Only the second analog
+                        // output uses index 1 within the module.
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVPhasor.LVPhasor, LVPhasor" ) , 0, 0 );
                     break;
 
-                case "LVHvdc" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVHvdc.LVHvdc, LVHvdc" ) , 0, 0 );
+                    case "LVDataTable" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVDataTable.LVDataTable, LVDataTable" ) , 0, 0 );
                     break;
 
-                case "LVAnalogOutput1" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVAnalogOutput.LVAnalogOutput, LVAnalogOutput" ) , 0, 0 );
+                    case "LV8960Ctrl" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LV8960Ctrl.LV8960Ctrl, LV8960Ctrl" ) , 0, 0 );
                     break;
 
-                case "LVAnalogOutput2" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVAnalogOutput.LVAnalogOutput, LVAnalogOutput" ) , 0, 1 );
+                    case "LV8540Ctrl" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LV8540Ctrl.LV8540Ctrl, LV8540Ctrl" ) , 0, 0 );
                     break;
 
-                case "LVSeriesCompensation" :
-                    StartInstrument( typeof( RaltaLia.Instruments.LVSeriesCompensation.LVSeriesCompensation ) , 0, 0 );
+                    case "LVChopperCTRL" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVChopperCTRL.LVChopperCTRL, LVChopperCTRL" ) , 0, 0 );
                     break;
 
-                case "LVPwmRectifier":
-                    StartInstrument(Type.GetType("RaltaLia.Instruments.LVPwmRectifier.LVPwmRectifier, LVPwmRectifier"), 0, 0);
+                    case "LVPmsm":
+                        StartInstrument(Type.GetType("RaltaLia.Instruments.LVPmsm.LVPmsm, LVPmsm"), 0, 0);
                     break;
 
-                case "LVStatCom":
-                    StartInstrument(Type.GetType("RaltaLia.Instruments.LVStatCom.LVStatCom, LVStatCom"), 0, 0);
+                    case "LVGeneratorCtrl":
+                        StartInstrument(Type.GetType("RaltaLia.Instruments.LVGeneratorCtrl.LVGeneratorCtrl, LVGeneratorCtrl"), 0, 0);
                     break;
 
-                case "LVSynchroscope" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVSynchroscope.LVSynchroscope, LVSynchroscope" ) , 0, 0 );
+                    case "LVHomeEnergy" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVHomeEnergy.LVHomeEnergy, LVHomeEnergy" ) , 0, 0 );
                     break;
 
-                case "LVDfig" :
-                    StartInstrument( Type.GetType( "RaltaLia.Instruments.LVDfig.LVDfig, LVDfig" ) , 0, 0 );
+                    case "LVScopeEms" :
+                        StartInstrument( Type.GetType( "RaltaLia.GarmeTec.LVScopeEms.LVScopeEms, LVScopeEms" ) , 0, 0 );
                     break;
+
+                    case "LVHarmonic" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVHarmonic.LVHarmonic, LVHarmonic" ) , 0, 0 );
+                    break;
+
+                    case "LVMeteringEms" :
+                        StartInstrument( Type.GetType( "RaltaLia.GarmeTec.LVMeteringEms.LVMeteringEms, LVMeteringEms" ) , 0, 0 );
+                    break;
+
+                    case "LVThyristorCtrl" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVThyristorCtrl.LVThyristorCtrl, LVThyristorCtrl" ) , 0, 0 );
+                    break;
+
+                    case "LVSvc" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVSvc.LVSvc, LVSvc" ) , 0, 0 );
+                        break;
+
+                    case "LVHvdc" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVHvdc.LVHvdc, LVHvdc" ) , 0, 0 );
+                        break;
+
+                    case "LVAnalogOutput1" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVAnalogOutput.LVAnalogOutput, LVAnalogOutput" ) , 0, 0 );
+                        break;
+
+                    case "LVAnalogOutput2" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVAnalogOutput.LVAnalogOutput, LVAnalogOutput" ) , 0, 1 );
+                        break;
+
+                    case "LVSeriesCompensation" :
+                        StartInstrument( typeof( RaltaLia.Instruments.LVSeriesCompensation.LVSeriesCompensation ) , 0, 0 );
+                        break;
+
+                    case "LVPwmRectifier":
+                        StartInstrument(Type.GetType("RaltaLia.Instruments.LVPwmRectifier.LVPwmRectifier, LVPwmRectifier"), 0, 0);
+                        break;
+
+                    case "LVStatCom":
+                        StartInstrument(Type.GetType("RaltaLia.Instruments.LVStatCom.LVStatCom, LVStatCom"), 0, 0);
+                        break;
+
+                    case "LVSynchroscope" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVSynchroscope.LVSynchroscope, LVSynchroscope" ) , 0, 0 );
+                        break;
+
+                    case "LVDfig" :
+                        StartInstrument( Type.GetType( "RaltaLia.Instruments.LVDfig.LVDfig, LVDfig" ) , 0, 0 );
+                        break;
+                }
+
+                // An unknown name starts nothing, and SetInstrumentSettings then finds no match.
+                SetInstrumentSettings( name, instrumentSerializable, daiVersion );
             }
-
-            // An unknown name starts nothing, and SetInstrumentSettings then finds no match.
-            SetInstrumentSettings( name, instrumentSerializable, daiVersion );
-
-            loadingDeserialize.Set();
+            finally
+            {
+                loadingDeserialize.Set();
+            }
         }
 
 
@@ -1795,6 +1810,9 @@ namespace RaltaLia.GarmeTec
 
                         moduleSelected = GetFreeControlModule(dlg.ModuleSelected, LVEmsGlobal.Features.PMSG);
                     }
+                    // With no free control module there is nothing to take.
+                    if (moduleSelected == -1)
+                        return;
                     // pmsgStarted counts in GetNbFreeControlModule, and pmsgPwmRectifierModule
                     // keeps the module out of the free lists.
                     pmsgStarted[moduleSelected] = true;
@@ -1894,6 +1912,8 @@ namespace RaltaLia.GarmeTec
 
                         moduleSelected = GetFreeControlModule( dlg.ModuleSelected, LVEmsGlobal.Features.DFIG );
                     }
+                    if ( moduleSelected == -1 )
+                        return;
                     dfigDualStarted[moduleSelected] = true;
                     dfigDualOpened = true;
                     //remote control AC-DC

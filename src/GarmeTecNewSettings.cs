@@ -962,11 +962,11 @@ namespace RaltaLia.GarmeTec
 
         /// <summary>
         /// These arrays hold the last accepted min/max per channel, indexed 0–7 for AI1–AI8. They
-        /// are used to validate and roll back edits. Each starts at 0 until a type change or unit
-        /// change fills its slot.
+        /// are used to validate and roll back edits. Each starts at its channel's default until a
+        /// type change or unit change fills its slot.
         /// </summary>
-        float[] oldMinAI = new float[8];
-        float[] oldMaxAI = new float[8];
+        float[] oldMinAI = new float[8] { DEFAULT_AI_MIN, DEFAULT_AI_MIN, DEFAULT_AI_MIN, DEFAULT_AI_MIN, DEFAULT_AI_MIN, DEFAULT_AI_MIN, DEFAULT_T_MIN, DEFAULT_SPEED_MIN };
+        float[] oldMaxAI = new float[8] { DEFAULT_AI_MAX, DEFAULT_AI_MAX, DEFAULT_AI_MAX, DEFAULT_AI_MAX, DEFAULT_AI_MAX, DEFAULT_AI_MAX, DEFAULT_T_MAX, DEFAULT_SPEED_MAX };
 
         /// <summary>
         /// Selects which IEmsDaiController instance the factory returns for every hardware write.
@@ -1181,8 +1181,10 @@ namespace RaltaLia.GarmeTec
 
             this["AI7Type"].Value = AITypeEnum.Torque;
             this["AI7TypeImperial"].Value = AITypeEnumImperial.Torque;
-            this["AI7Max"].Value = DEFAULT_T_MAX;
-            this["AI7Min"].Value = DEFAULT_T_MIN;
+            // The torque defaults are in N·m; imperial units take them in lbf·in.
+            float torqueScale = (unitType == LVEmsGlobal.UnitsEnum.Imperial || unitType == LVEmsGlobal.UnitsEnum.ClassicImperial) ? 8.850744f : 1;
+            this["AI7Max"].Value = DEFAULT_T_MAX * torqueScale;
+            this["AI7Min"].Value = DEFAULT_T_MIN * torqueScale;
 
             this["AI8Type"].Value = AITypeEnum.Speed;
             this["AI8TypeImperial"].Value = AITypeEnumImperial.Speed;
@@ -1281,8 +1283,8 @@ namespace RaltaLia.GarmeTec
                 case "AI1Max":
                     {
                         // A new maximum is checked against the last accepted minimum in oldMinAI,
-                        // not against AI1Min directly. Both arrays start at 0 until ChangeIOMinMax
-                        // or UpdateUnits fills them. Until then a maximum below 0 is refused.
+                        // not against AI1Min directly. Both arrays start at the channel's defaults
+                        // until ChangeIOMinMax or UpdateUnits fills them.
                         if (((float)this["AI1Max"].Value) >= oldMinAI[0])
                         {
                             max = (float)this["AI1Max"].Value;
@@ -2056,8 +2058,8 @@ namespace RaltaLia.GarmeTec
 
         #region Unit Properties and methods
         /// <summary>
-        /// Switching units swaps which type lists are visible and rescales every torque channel.
-        /// Nothing happens if the value is unchanged.
+        /// Switching units swaps which type lists are visible and, between metric and imperial,
+        /// rescales every torque channel. Nothing happens if the value is unchanged.
         /// </summary>
         public LVEmsGlobal.UnitsEnum Units
         {
@@ -2069,23 +2071,28 @@ namespace RaltaLia.GarmeTec
             {
                 if (unitType != value)
                 {
+                    // Classic and plain units of one system share the torque unit.
+                    bool rescale = (unitType == LVEmsGlobal.UnitsEnum.Imperial || unitType == LVEmsGlobal.UnitsEnum.ClassicImperial) != (value == LVEmsGlobal.UnitsEnum.Imperial || value == LVEmsGlobal.UnitsEnum.ClassicImperial);
                     // The new unit has to be stored before UpdateInterface and UpdateUnits run,
                     // because both read unitType.
                     unitType = (LVEmsGlobal.UnitsEnum)value;
                     UpdateInterface();
                     // Only Torque and Torque8960 carry a unit-dependent value. Voltage, speed and
                     // the other types are left as they are.
-                    if ((AITypeEnum)this["AI1Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI1Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(0, this["AI1Max"], this["AI1Min"]); }
-                    if ((AITypeEnum)this["AI2Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI2Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(1, this["AI2Max"], this["AI2Min"]); }
-                    if ((AITypeEnum)this["AI3Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI3Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(2, this["AI3Max"], this["AI3Min"]); }
+                    if (rescale)
+                    {
+                        if ((AITypeEnum)this["AI1Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI1Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(0, this["AI1Max"], this["AI1Min"]); }
+                        if ((AITypeEnum)this["AI2Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI2Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(1, this["AI2Max"], this["AI2Min"]); }
+                        if ((AITypeEnum)this["AI3Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI3Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(2, this["AI3Max"], this["AI3Min"]); }
 
-                    if ((AITypeEnum)this["AI4Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI4Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(3, this["AI4Max"], this["AI4Min"]); }
+                        if ((AITypeEnum)this["AI4Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI4Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(3, this["AI4Max"], this["AI4Min"]); }
 
-                    if ((AITypeEnum)this["AI5Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI5Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(4, this["AI5Max"], this["AI5Min"]); }
-                    if ((AITypeEnum)this["AI6Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI6Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(5, this["AI6Max"], this["AI6Min"]); }
+                        if ((AITypeEnum)this["AI5Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI5Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(4, this["AI5Max"], this["AI5Min"]); }
+                        if ((AITypeEnum)this["AI6Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI6Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(5, this["AI6Max"], this["AI6Min"]); }
 
-                    if ((AITypeEnum)this["AI7Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI7Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(6, this["AI7Max"], this["AI7Min"]); }
-                    if ((AITypeEnum)this["AI8Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI8Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(7, this["AI8Max"], this["AI8Min"]); }
+                        if ((AITypeEnum)this["AI7Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI7Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(6, this["AI7Max"], this["AI7Min"]); }
+                        if ((AITypeEnum)this["AI8Type"].Value == AITypeEnum.Torque || (AITypeEnum)this["AI8Type"].Value == AITypeEnum.Torque8960) { this.UpdateUnits(7, this["AI8Max"], this["AI8Min"]); }
+                    }
                 }
             }
         }

@@ -233,10 +233,10 @@ namespace RaltaLia.GarmeTec{
             // leaves nbModule8540 at 0 without touching the DLL.
             if (port8540Index > 0 && port8540Index <= list8540.GetLength(0))
             {
-                // The number passed to Initialize comes from the last character of the port name
-                // alone, so "COM3" gives 3. Convert.ToInt32 throws FormatException if that
-                // character is not a digit.
-                int portNb = Convert.ToInt32(list8540[port8540Index - 1].Substring(list8540[port8540Index - 1].Length - 1, 1));
+                // The number passed to Initialize comes from the digits that end the port name,
+                // so "COM3" gives 3 and "COM12" gives 12. Convert.ToInt32 throws FormatException
+                // if the name does not end with a digit.
+                int portNb = Convert.ToInt32(list8540[port8540Index - 1].Substring(list8540[port8540Index - 1].TrimEnd("0123456789".ToCharArray()).Length));
                 if (dll8540.Initialize(portNb))
                 {
                     // At most one 8540 is ever counted.
@@ -717,6 +717,9 @@ namespace RaltaLia.GarmeTec{
             {
                 components.Dispose();
             }
+            // The close box ends the dialog without a button's dll8540.Close().
+            if (disposing)
+                dll8540.Close();
             base.Dispose(disposing);
         }
 
@@ -1027,6 +1030,11 @@ namespace RaltaLia.GarmeTec{
 
                         }
                     }
+                    else
+                    {
+                        // No functionality: bit 0 is not set either.
+                        module8960Selected[module] = -1;
+                    }
                 }
 
                 for (int module = 0; module < nbModule8540; module++)
@@ -1056,7 +1064,8 @@ namespace RaltaLia.GarmeTec{
             path += @"\RaltaLia\GARMETEC\GarmeTecDefaultVF.ini";
 
             // Saved in either mode, for the constructor to read next time. StreamWriter does not
-            // create the folder, and an exception here is not caught.
+            // create the folder, which a first run may not have yet.
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             TextWriter writer = new StreamWriter(path);
 
             writer.WriteLine(GetACNetwork().ToString());

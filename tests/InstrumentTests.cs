@@ -149,6 +149,24 @@ namespace GarmeTec.Tests
             Close("LVChopperCTRL", "LVHomeEnergy", "LVSvc");
         }
 
+        /// <summary>
+        /// An instrument that is gone (its Close fails and no Closing comes) is dropped: closing
+        /// it ends and the module goes on.
+        /// </summary>
+        [Fact]
+        public void ClosingAnInstrumentThatIsGoneEnds()
+        {
+            LVInstrumentStandIn phasor = Open("LVPhasor");
+            System.Collections.ArrayList objects = ((LVModule.KnownInstrumentType)Get("mKnownInstruments", "LVPhasor")).RemoteObjects;
+            objects[1] = Activator.GetObject(typeof(IWindowsFormProxy), "ipc://garmetec-tests-gone/instrument");
+            IAsyncResult closing = fixture.Form.BeginInvoke(new MethodInvoker(() => Module.CloseInstrument("LVPhasor")));
+            AppFixture.Until(() => closing.IsCompleted, "the module to end closing the instrument that is gone");
+            Assert.Empty(objects);
+            int[][] daiModule = (int[][])AppFixture.Get(Module, "daiModule");
+            fixture.Ui(delegate { phasor.Close(); });
+            AppFixture.Until(() => daiModule[2][0] == -1, "the window's own Closing to free its module");
+        }
+
         [Fact]
         public void TheSettingsPanelShowsWhileAnAcquisitionInstrumentIsOpen()
         {

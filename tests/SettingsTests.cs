@@ -203,6 +203,10 @@ namespace GarmeTec.Tests
             });
             Assert.Equal(LVEmsGlobal.UnitsEnum.Imperial, restarted);
 
+            // The classic imperial units keep the torque in lbf·in.
+            ChooseUnits(LVEmsGlobal.UnitsEnum.ClassicImperial);
+            Assert.Equal(3f * 8.850744f, (float)Value("AI7Max"), 3);
+
             ChooseUnits(before);
             Assert.Equal(before, fixture.App.Settings[2].Value);
         }
