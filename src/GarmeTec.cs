@@ -139,9 +139,8 @@ namespace RaltaLia.GarmeTec
 
             if (pid_matches.Count == 1)
             {
-                Type ownerType = typeof(GarmeTec);
                 Stream stream =
-                      ownerType.Assembly.GetManifestResourceStream
+                      typeof(GarmeTec).Assembly.GetManifestResourceStream
                          ("RaltaLia.GarmeTec.Resources.Splasher.bmp");
 
                 GarmeTec app = new GarmeTec();
@@ -179,7 +178,7 @@ namespace RaltaLia.GarmeTec
                 if (!app.isVirtual)
                 {
                     Bitmap image = (Bitmap)Image.FromStream(stream);
-                    String[] parts = Convert.ToString((app.Settings[3]).Value).Split('.');
+                    String[] parts = Convert.ToString((app.Settings[(int)GarmeTecSettings.Setting.Version]).Value).Split('.');
                     GarmeTecSplasher.Show(parts[0] + "." + parts[1], Strings.LKEY_123 , image);
                     GarmeTecSplasher.SetMinimumTime(3000);
                 }
@@ -327,7 +326,6 @@ namespace RaltaLia.GarmeTec
             {
                 if (ctl is LVModuleForm)
                 {
-                    Form f = (Form)ctl;
                     mMainForm = (Form)ctl;
                     
                     if (ApplicationContext != null)
@@ -818,14 +816,14 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         private void Check9063Error()
         {
-            LVEmsGlobal.ErrorType[] temp = new LVEmsGlobal.ErrorType[module9063Selected.GetLength(0)];
+            LVEmsGlobal.ErrorType[] errorTypes = new LVEmsGlobal.ErrorType[module9063Selected.GetLength(0)];
             for (int i = 0; i < module9063Selected.GetLength(0); i++)
             {
                 if (module9063Selected[i] != -1)
                 {
-                    temp[i] = ((IGarmeTec)this.mCurrentModule).GetErrorType9063(module9063Selected[i]);
+                    errorTypes[i] = ((IGarmeTec)this.mCurrentModule).GetErrorType9063(module9063Selected[i]);
                   
-                    switch (temp[i])
+                    switch (errorTypes[i])
                     {
                         // Losing a 9063 stops every running controller before the user is told.
                         case LVEmsGlobal.ErrorType.NoAnswer:
@@ -930,10 +928,9 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         private void Check8960Error()
         {
-            DriveInfo[] drives = DriveInfo.GetDrives();
-            LVEmsGlobal.ErrorType temp = ((IGarmeTec)this.mCurrentModule).GetErrorType8960();
+            LVEmsGlobal.ErrorType errorType = ((IGarmeTec)this.mCurrentModule).GetErrorType8960();
 
-            switch (temp)
+            switch (errorType)
             {
                 case LVEmsGlobal.ErrorType.LostModule:
                     {
@@ -986,16 +983,16 @@ namespace RaltaLia.GarmeTec
 
             string serialNumber = "";
             string addedSerialNumber = "";
-            ArrayList array9063 = new ArrayList();
-            ArrayList array8960 = new ArrayList();
+            ArrayList removed9063 = new ArrayList();
+            ArrayList reconnected9063 = new ArrayList();
             // All comparisons must run before connected9063 and connected8960 are overwritten,
             // because the removed and reconnected checks compare against the previous tick.
             BuidConnectedModuleList(ref module9063, ref module8960);
             is9063Added = IsModule9063Added(module9063, ref addedSerialNumber);
             is8960Added = IsModule8960Added(module8960, ref addedSerialNumber);
-            is9063Removed = IsModule9063Removed(module9063, ref array9063);
+            is9063Removed = IsModule9063Removed(module9063, ref removed9063);
             is8960Removed = IsModule8960Removed(module8960, ref serialNumber);
-            is9063Reconnected = IsModule9063Reconnected(module9063, ref array8960);
+            is9063Reconnected = IsModule9063Reconnected(module9063, ref reconnected9063);
             is8960Reconnected = IsModule8960Reconnected(module8960, ref serialNumber);
 
             connected9063 = (ArrayList)module9063.Clone();
@@ -1012,10 +1009,10 @@ namespace RaltaLia.GarmeTec
             {
                 if (is9063Removed)
                 {
-                    for(int i = 0; i < array9063.Count; i++)
+                    for(int i = 0; i < removed9063.Count; i++)
                     {
-                        ((GarmeTecModule)this.mCurrentModule).SetConnectionState((string)array9063[i], LVEmsGlobal.ConnectionState.REMOVED);
-                        ((GarmeTecModule)this.mCurrentModule).StopThread9063(Get9063IndexFromSerialNumber((string)array9063[i]));
+                        ((GarmeTecModule)this.mCurrentModule).SetConnectionState((string)removed9063[i], LVEmsGlobal.ConnectionState.REMOVED);
+                        ((GarmeTecModule)this.mCurrentModule).StopThread9063(Get9063IndexFromSerialNumber((string)removed9063[i]));
                     }
                 }
                 if (is8960Removed)
@@ -1025,10 +1022,10 @@ namespace RaltaLia.GarmeTec
                 }
                 if (is9063Reconnected)
                 {
-                    for (int i = 0; i < array8960.Count; i++)
+                    for (int i = 0; i < reconnected9063.Count; i++)
                     {
-                        ((GarmeTecModule)this.mCurrentModule).SetConnectionState((string)array8960[i], LVEmsGlobal.ConnectionState.ADDED);
-                        ((GarmeTecModule)this.mCurrentModule).StartThread9063(Get9063IndexFromSerialNumber((string)array8960[i]));
+                        ((GarmeTecModule)this.mCurrentModule).SetConnectionState((string)reconnected9063[i], LVEmsGlobal.ConnectionState.ADDED);
+                        ((GarmeTecModule)this.mCurrentModule).StartThread9063(Get9063IndexFromSerialNumber((string)reconnected9063[i]));
                     }
                 }
                 if (is8960Reconnected)
@@ -1045,19 +1042,19 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         private bool IsModule9063Added(ArrayList module9063, ref string serialNumber)
         {
-            bool module = false;
+            bool found = false;
 
             for (int i = 0; i < module9063.Count; i++)
             {
-                module = false;
+                found = false;
                 for (int j = 0; j < origin9063.Count; j++)
                 {
                     if ((String)module9063[i] == (string)origin9063[j])
                     {
-                        module = true;
+                        found = true;
                     }
                 }
-                if (!module)
+                if (!found)
                 {
                     serialNumber = (string)module9063[i];
                     return true;
@@ -1068,19 +1065,19 @@ namespace RaltaLia.GarmeTec
 
         private bool IsModule8960Added(ArrayList module8960, ref string serialNumber)
         {
-            bool module = false;
+            bool found = false;
 
             for (int i = 0; i < module8960.Count; i++)
             {
-                module = false;
+                found = false;
                 for (int j = 0; j < origin8960.Count; j++)
                 {
                     if ((String)module8960[i] == (string)origin8960[j])
                     {
-                        module = true;
+                        found = true;
                     }
                 }
-                if (!module)
+                if (!found)
                 {
                     serialNumber = (string)module8960[i];
                     return true;
@@ -1090,25 +1087,24 @@ namespace RaltaLia.GarmeTec
         }
 
         /// <summary>
-        /// Adds every serial that was connected on the last tick but is absent now. The name
-        /// "removed" is true when the serial is still present.
+        /// Adds every serial that was connected on the last tick but is absent now.
         /// </summary>
         private bool IsModule9063Removed(ArrayList module9063, ref ArrayList serialNumber)
         {
-            var removed = false;
+            var found = false;
 
             for (int i = 0; i < this.connected9063.Count; i++)
             {
-                removed = false;
+                found = false;
                 for (int j = 0; j < module9063.Count; j++)
                 {
                     if ((String)this.connected9063[i] == (string)module9063[j])
                     {
-                        removed = true;
+                        found = true;
                     }
                 }
 
-                if (!removed)
+                if (!found)
                 {
                     serialNumber.Add((string)this.connected9063[i]);
                 }
@@ -1121,20 +1117,20 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         private bool IsModule8960Removed(ArrayList module8960, ref string serialNumber)
         {
-            var removed = false;
+            var found = false;
 
             for (int i = 0; i < this.connected8960.Count; i++)
             {
-                removed = false;
+                found = false;
                 for (int j = 0; j < module8960.Count; j++)
                 {
                     if ((String)this.connected8960[i] == (string)module8960[j])
                     {
-                        removed = true;
+                        found = true;
                     }
                 }
 
-                if (!removed)
+                if (!found)
                 {
                     serialNumber = (string)this.connected8960[i];
                     return true;
@@ -1149,18 +1145,18 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         private bool IsModule9063Reconnected(ArrayList module9063, ref ArrayList serialNumber)
         {
-            var reconnected = false;
+            var found = false;
             for (int i = 0; i < module9063.Count; i++)
             {
-                reconnected = false;
+                found = false;
                 for (int j = 0; j < this.connected9063.Count; j++)
                 {
                     if ((String)module9063[i] == (string)this.connected9063[j])
                     {
-                        reconnected = true;
+                        found = true;
                     }
                 }
-                if (!reconnected)
+                if (!found)
                 {
                     serialNumber.Add((string)module9063[i]);
                 }
@@ -1170,18 +1166,18 @@ namespace RaltaLia.GarmeTec
 
         private bool IsModule8960Reconnected(ArrayList module8960, ref string serialNumber)
         {
-            var reconnected = false;
+            var found = false;
             for (int i = 0; i < module8960.Count; i++)
             {
-                reconnected = false;
+                found = false;
                 for (int j = 0; j < this.connected8960.Count; j++)
                 {
                     if ((String)module8960[i] == (string)this.connected8960[j])
                     {
-                        reconnected = true;
+                        found = true;
                     }
                 }
-                if (!reconnected)
+                if (!found)
                 {
                     serialNumber = (string)module8960[i];
                     return true;
@@ -1270,7 +1266,7 @@ namespace RaltaLia.GarmeTec
 
             // Only ".dfu" files whose path contains the module number as text, such as "9063", are
             // considered.
-            var readText = (from file in Directory.EnumerateFiles(@directory, "*.dfu")
+            var firmwareFiles = (from file in Directory.EnumerateFiles(@directory, "*.dfu")
                             where file.ToLower().Contains(module.ToString())
                             select file);
 
@@ -1280,7 +1276,7 @@ namespace RaltaLia.GarmeTec
             // the first "." after it. For example, "...\9063-0x\LV9063_v1864.dfu" gives 1864. The
             // search for "v" runs on the lowercased path, so it is case-insensitive, and it covers
             // the directory part as well as the file name.
-            foreach (string s in readText)
+            foreach (string s in firmwareFiles)
             {
                 int index = s.ToLower().LastIndexOf("v");
                 string remain = s.Substring(index+1);
@@ -1313,7 +1309,7 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         private FirmwareCompatibility VerifyFirmwareCompatibility(int moduleType, int index)
         {
-            LVFirmwareInfo currentFirmware = null;
+            LVFirmwareInfo bestFirmware = null;
             int pciFirmware = -1, minBorder, maxBorder, bestAvailableVersion;
             FirmwareCompatibility result = FirmwareCompatibility.OK;
 
@@ -1337,13 +1333,13 @@ namespace RaltaLia.GarmeTec
                 return FirmwareCompatibility.Error;
             }
 
-            currentFirmware = GetBestAvailableFirmware(moduleType);
+            bestFirmware = GetBestAvailableFirmware(moduleType);
             
             // When no firmware file qualifies, the module's own version is used as the reference,
             // so it cannot be flagged for an update.
-            if (currentFirmware == null)
+            if (bestFirmware == null)
             {
-                currentFirmware = new LVFirmwareInfo(moduleType, pciFirmware, "");
+                bestFirmware = new LVFirmwareInfo(moduleType, pciFirmware, "");
             }
 
             bool isFunctionSetBetweenBorders = false;
@@ -1355,13 +1351,13 @@ namespace RaltaLia.GarmeTec
             // A module whose in-range firmware is newer than every file on disk is kept as it is,
             // not downgraded. For example, module 1866 against file 1864 gives a best version of
             // 1866, so no update runs.
-            if (isFunctionSetBetweenBorders && pciFirmware > currentFirmware.Version)
+            if (isFunctionSetBetweenBorders && pciFirmware > bestFirmware.Version)
             {
                 bestAvailableVersion = pciFirmware;
             }
             else
             {
-                bestAvailableVersion = currentFirmware.Version;
+                bestAvailableVersion = bestFirmware.Version;
             }
 
             // A differing version triggers an update. This also covers modules whose version is
@@ -1370,25 +1366,25 @@ namespace RaltaLia.GarmeTec
             if (pciFirmware != bestAvailableVersion)
             {
                 LVMessagePopper.Close();
-                GarmeTecModule temp = (GarmeTecModule)GetApp().CurrentModule;
+                GarmeTecModule module = (GarmeTecModule)GetApp().CurrentModule;
                 ErrorCode errorCode = ErrorCode.NoError;
 
-                IFactory acqFactory = temp.AcqFactory;
+                IFactory acqFactory = module.AcqFactory;
                 LVEmsCommon.IEmsDaiController emsInterface = (IEmsDaiController)acqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), index);
                 // The acquisition link to the module at this index is closed before the updater
                 // runs.
                 emsInterface.CloseLVDAM();
 
                 result = FirmwareCompatibility.AutomaticUpdate;
-                FirmwareUpdater updater = new FirmwareUpdater(moduleType, currentFirmware.FilePath);
+                FirmwareUpdater updater = new FirmwareUpdater(moduleType, bestFirmware.FilePath);
                 errorCode = updater.LaunchUpdateProcedure();
                 ValidateErrorCode(errorCode, moduleType, true);
             }
             else if (pciFirmware < minBorder || pciFirmware > maxBorder)
             {
                 LVMessagePopper.Close();            
-                GarmeTecModule temp = (GarmeTecModule)GetApp().CurrentModule;
-                IFactory acqFactory = temp.AcqFactory;
+                GarmeTecModule module = (GarmeTecModule)GetApp().CurrentModule;
+                IFactory acqFactory = module.AcqFactory;
                 LVEmsCommon.IEmsDaiController emsInterface = (IEmsDaiController)acqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), index);
                 emsInterface.CloseLVDAM();
 
