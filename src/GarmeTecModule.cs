@@ -37,8 +37,8 @@ namespace RaltaLia.GarmeTec
     public class GarmeTecModule : LVFileModule, IInitializable, IGarmeTec
     {
         /// <summary>
-        /// Units applied when no other choice is stored; the active choice is read from application
-        /// setting 2 at the end of SetModule9063Index.
+        /// Units applied when no other choice is stored; the active choice is read from the
+        /// application's Units setting at the end of SetModule9063Index.
         /// </summary>
         public const LVEmsGlobal.UnitsEnum DEFAULT_UNITS = RaltaLia.GarmeTec.LVEmsCommon.LVEmsGlobal.UnitsEnum.ClassicMetric;
 
@@ -65,7 +65,7 @@ namespace RaltaLia.GarmeTec
         /// <summary>
         /// Running flag per analog output, indexed by instance 0 or 1.
         /// </summary>
-        private bool[] analogOutputInstance = new bool[2];
+        private bool[] analogOutputRunning = new bool[2];
 
         //contains 9063 module index for DAI
         //-1=not started, >=0=module serial number
@@ -77,7 +77,7 @@ namespace RaltaLia.GarmeTec
         private int[][] featureModule = new int[15][];
         /// <summary>
         /// Second module taken by an HVDC instrument, per instance; the first is kept in
-        /// featureModule[7].
+        /// featureModule[(int)LVEmsGlobal.Features.HVDC].
         /// </summary>
         private int[] featureModuleHVDC = new int[3];
 
@@ -177,8 +177,8 @@ namespace RaltaLia.GarmeTec
 
             // The explicit -1 fill is required: 0 is a valid module index, so the default array
             // contents would mark module 0 as taken.
-            analogOutputInstance[0] = false;
-            analogOutputInstance[1] = false;
+            analogOutputRunning[0] = false;
+            analogOutputRunning[1] = false;
             for (int i = 0; i < 6; i++)
             {
                 daiModule[i] = new int[3];
@@ -207,9 +207,9 @@ namespace RaltaLia.GarmeTec
 
         public void SaveUnitsType()
         {
-            // Setting 2 of the application holds the units choice; SetModule9063Index reads it
+            // The application's Units setting holds the units choice; SetModule9063Index reads it
             // back.
-            GarmeTec.GetApp().Settings[2].Value = UnitsType;
+            GarmeTec.GetApp().Settings[(int)GarmeTecSettings.Setting.Units].Value = UnitsType;
         }
 
         public override void Dispose()
@@ -237,7 +237,7 @@ namespace RaltaLia.GarmeTec
                 mAcqFactory = null;
             }
 
-            ((Hashtable)LVLanguage.LanguagePropertyProviderHashtable).Clear();
+            LVLanguage.LanguagePropertyProviderHashtable.Clear();
 
             base.Dispose();
         }
@@ -415,12 +415,12 @@ namespace RaltaLia.GarmeTec
 
         public bool IsAnalogOutputRunning(int instance)
         {
-            return analogOutputInstance[instance];
+            return analogOutputRunning[instance];
         }
 
         public void SetAnalogOutputRunning(int instance, bool running)
         {
-            analogOutputInstance[instance] = running;
+            analogOutputRunning[instance] = running;
         }
 
         public void OnSettingsChanged(object sender, SettingEventArgs args)
@@ -435,8 +435,6 @@ namespace RaltaLia.GarmeTec
             bool changedTypes = false;
             bool changedMax = false;
             bool changedMin = false;
-            LVModule module = (LVModule)GarmeTec.GetApp().CurrentModule;
-            IComponentSettings settingsPtr = module.Settings;
 
             switch(name)
             {
@@ -1198,7 +1196,6 @@ namespace RaltaLia.GarmeTec
             loadingDeserialize.WaitOne();
             try
             {
-                GarmeTec Garmetec = (GarmeTec)GarmeTec.GetApp(typeof(GarmeTec));
                 switch ( name )
                 {
                     case "LVPhasor" :
@@ -1479,7 +1476,7 @@ namespace RaltaLia.GarmeTec
 
             // Assigning the property, not the field, pushes the stored units to open instruments
             // and to every module's settings.
-            UnitsType = (LVEmsGlobal.UnitsEnum) GarmeTec.GetApp().Settings[2].Value;
+            UnitsType = (LVEmsGlobal.UnitsEnum) GarmeTec.GetApp().Settings[(int)GarmeTecSettings.Setting.Units].Value;
         }
 
 
@@ -1585,15 +1582,15 @@ namespace RaltaLia.GarmeTec
                     // window is given.
                     MessageBox.Show(message, Strings.LKEY_129, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
                     ConnectionMode = ModuleConnectionMode.STANDALONE;
-                    // A failed hardware initialisation falls back to STANDALONE and clears
-                    // application setting 0. Setting 0 is also cleared for any mode other than
+                    // A failed hardware initialisation falls back to STANDALONE and clears the
+                    // application's Connected setting. It is also cleared for any mode other than
                     // REAL.
-                    GarmeTec.GetApp().Settings[0].Value = false;
+                    GarmeTec.GetApp().Settings[(int)GarmeTecSettings.Setting.Connected].Value = false;
                 }
             }
             else
             {
-                GarmeTec.GetApp().Settings[0].Value = false;
+                GarmeTec.GetApp().Settings[(int)GarmeTecSettings.Setting.Connected].Value = false;
             }
 
             moduleForm.SetConnectionMode(ConnectionMode);
@@ -1688,7 +1685,7 @@ namespace RaltaLia.GarmeTec
                 }
                 else if (module9063Index.GetLength(0) == 2)
                 {
-                    if (featureModule[11][0] == 0)
+                    if (featureModule[(int)LVEmsGlobal.Features.StatCom][0] == 0)
                     {
                         moduleSelected = 1;
                     }
@@ -2209,18 +2206,18 @@ namespace RaltaLia.GarmeTec
                 daiModule[4][index] == -1 &&
                 daiModule[5][index] == -1)
             {
-                featureModule[0][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] = -1;
             }
 
             if (instrumentType == "LVChopperCTRL")
             {
-                featureModule[1][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.ChopperCTRL][index] = -1;
             }
 
             // Closing PMSM also drops any PMSG reservation, so that module becomes free again.
             if (instrumentType == "LVPmsm")
             {
-                featureModule[6][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.PMSG][index] = -1;
                 for (int i = 0; i < 3; i++)
                 {
                     pmsgStarted[i] = false;
@@ -2231,53 +2228,53 @@ namespace RaltaLia.GarmeTec
 
             if (instrumentType == "LVGeneratorCtrl")
             {
-                featureModule[10][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.Generator][index] = -1;
             }
 
             if (instrumentType == "LVHomeEnergy")
             {
-                featureModule[3][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.HomeEnergy][index] = -1;
             }
 
             if (instrumentType == "LVThyristorCtrl")
             {
-                featureModule[2][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.Thyristor][index] = -1;
             }
 
             if (instrumentType == "LVSvc")
             {
-                featureModule[8][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.SVC][index] = -1;
             }
 
             if (instrumentType == "LVHvdc")
             {
-                featureModule[7][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.HVDC][index] = -1;
                 featureModuleHVDC[index] = -1;
             }
 
             if (instrumentType == "LVSeriesCompensation")
             {
-                featureModule[4][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.SeriesComp][index] = -1;
             }
 
             if (instrumentType == "LVPwmRectifier")
             {
-                featureModule[5][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.PWMRectifier][index] = -1;
             }
 
             if (instrumentType == "LVStatCom")
             {
-                featureModule[11][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.StatCom][index] = -1;
             }
 
             if (instrumentType == "LVSynchroscope")
             {
-                featureModule[12][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.Synchroscope][index] = -1;
             }
 
             if (instrumentType == "LVDfig")
             {
-                featureModule[13][index] = -1;
+                featureModule[(int)LVEmsGlobal.Features.DFIG][index] = -1;
                 for (int i = 0; i < 3; i++)
                 {
                     dfigDualStarted[i] = false;
@@ -2288,7 +2285,7 @@ namespace RaltaLia.GarmeTec
 
             // Column 0 of the DAI rows is checked regardless of index, while series compensation
             // uses the closing index.
-            if (daiModule[0][0] != -1 || daiModule[1][0] != -1 || daiModule[2][0] != -1 || daiModule[3][0] != -1 || daiModule[4][0] != -1 || daiModule[5][0] != -1 || featureModule[4][index] != -1)
+            if (daiModule[0][0] != -1 || daiModule[1][0] != -1 || daiModule[2][0] != -1 || daiModule[3][0] != -1 || daiModule[4][0] != -1 || daiModule[5][0] != -1 || featureModule[(int)LVEmsGlobal.Features.SeriesComp][index] != -1)
             {
                 moduleForm.SetSettingsPanelVisible(true);
             }
@@ -2322,7 +2319,7 @@ namespace RaltaLia.GarmeTec
             {
                 // The control instruments are told only when the acquisition module itself has
                 // been released.
-                if (featureModule[0][index] == -1)
+                if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] == -1)
                 {
                     foreach ( LVModule.KnownInstrumentType knownInstrument in mKnownInstruments )
                     {
@@ -2348,19 +2345,19 @@ namespace RaltaLia.GarmeTec
                 // whose proxy index matches the closing instance is removed.
                 for (int i = 0; i < ((LVModule.KnownInstrumentType)mKnownInstruments[instrumentType]).RemoteObjects.Count / 2; i++)
                 {
-                    object remobj1 = ((LVModule.KnownInstrumentType)mKnownInstruments[instrumentType]).RemoteObjects[i * 2];
-                    object remobj2 = ((LVModule.KnownInstrumentType)mKnownInstruments[instrumentType]).RemoteObjects[i * 2 + 1];
+                    object instrument = ((LVModule.KnownInstrumentType)mKnownInstruments[instrumentType]).RemoteObjects[i * 2];
+                    object proxy = ((LVModule.KnownInstrumentType)mKnownInstruments[instrumentType]).RemoteObjects[i * 2 + 1];
 
                     int instance;
                     try {
                         // The proxy may already be gone during close, so the index saved by
                         // CloseInstrument is used instead.
-                        instance = ((IEmsProxy)remobj2).GetIndex();
+                        instance = ((IEmsProxy)proxy).GetIndex();
                     } catch ( Exception ) {
                         instance = closingInstIndex;
                     }
 
-                    if ( ( remobj1 is IInstrument && remobj2 is IEmsProxy ) && instance == e.Instance )
+                    if ( ( instrument is IInstrument && proxy is IEmsProxy ) && instance == e.Instance )
                     {
                         ((LVModule.KnownInstrumentType)mKnownInstruments[instrumentType]).RemoteObjects.RemoveAt(i * 2);
                         ((LVModule.KnownInstrumentType)mKnownInstruments[instrumentType]).RemoteObjects.RemoveAt(i * 2);
@@ -2407,8 +2404,6 @@ namespace RaltaLia.GarmeTec
             // walks.
             loading.WaitOne();
 
-            LVModule module = (LVModule)GarmeTec.GetApp().CurrentModule;
-            IComponentSettings settingsPtr = module.Settings;
             string header = "";
             string footer = "";
             ArrayList record = new ArrayList();
@@ -2445,35 +2440,35 @@ namespace RaltaLia.GarmeTec
                 {
                     // The DAI instrument records the acquisition module that GetModuleIndex or
                     // GetModuleAOIndex assigned beforehand.
-                    daiModule[0][index] = featureModule[0][index];
+                    daiModule[0][index] = featureModule[(int)LVEmsGlobal.Features.ScopeEms][index];
                 }
 
                 if (instrumentType == "LVScopeEms")
                 {
-                    daiModule[1][index] = featureModule[0][index];
+                    daiModule[1][index] = featureModule[(int)LVEmsGlobal.Features.ScopeEms][index];
                 }
 
                 if (instrumentType == "LVPhasor")
                 {
-                    daiModule[2][index] = featureModule[0][index];
+                    daiModule[2][index] = featureModule[(int)LVEmsGlobal.Features.ScopeEms][index];
                 }
 
                 if (instrumentType == "LVHarmonic")
                 {
-                    daiModule[3][index] = featureModule[0][index];
+                    daiModule[3][index] = featureModule[(int)LVEmsGlobal.Features.ScopeEms][index];
                 }
 
                 if (instrumentType == "LVAnalogOutput" && index == 0)
                 {
-                    daiModule[4][0] = featureModule[0][0];
+                    daiModule[4][0] = featureModule[(int)LVEmsGlobal.Features.ScopeEms][0];
                 }
 
                 if (instrumentType == "LVAnalogOutput" && index == 1)
                 {
-                    daiModule[5][0] = featureModule[0][0];
+                    daiModule[5][0] = featureModule[(int)LVEmsGlobal.Features.ScopeEms][0];
                 }
 
-                if (daiModule[0][0] != -1 || daiModule[1][0] != -1 || daiModule[2][0] != -1 || daiModule[3][0] != -1 || daiModule[4][0] != -1 || daiModule[5][0] != -1 || featureModule[4][index] != -1)
+                if (daiModule[0][0] != -1 || daiModule[1][0] != -1 || daiModule[2][0] != -1 || daiModule[3][0] != -1 || daiModule[4][0] != -1 || daiModule[5][0] != -1 || featureModule[(int)LVEmsGlobal.Features.SeriesComp][index] != -1)
                 {
                     moduleForm.SetSettingsPanelVisible(true);
                 }
@@ -2517,7 +2512,7 @@ namespace RaltaLia.GarmeTec
                                 foreach ( object remobj in knownInstrument.RemoteObjects )
                                 {
                                     if ( remobj is IEmsProxy )
-                                        ( (IEmsProxy)remobj ).SetDAIOpened( featureModule[0][index] );
+                                        ( (IEmsProxy)remobj ).SetDAIOpened( featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] );
                                 }
                             }
                         }
@@ -2566,7 +2561,7 @@ namespace RaltaLia.GarmeTec
                             ( (IEmsProxy)newRemObj ).AIMinChanged( aiMin );
                             ( (IEmsProxy)newRemObj ).UnitsChanged( (int)unitsType );
                             ( (IEmsProxy)newRemObj ).AvailablePackages( GarmeTec.GetApp().GetLV9063Packages(), GarmeTec.GetApp().GetLV8960Packages() );
-                            LVEmsGlobal.ACNetwork network = ( (GarmeTecModule)((GarmeTec)GarmeTec.GetApp()).CurrentModule).moduleForm.SimParamForm.NetworkFreq;
+                            LVEmsGlobal.ACNetwork network = ( (GarmeTecModule)GarmeTec.GetApp().CurrentModule).moduleForm.SimParamForm.NetworkFreq;
                             ((IEmsProxy)newRemObj).SetACNetwork( network );
                             ((IEmsProxy)newRemObj).SetConnectionState(serialNumber, connectionState);
 
@@ -2601,7 +2596,7 @@ namespace RaltaLia.GarmeTec
                                         foreach ( object remobj in knownInstrument.RemoteObjects )
                                         {
                                             if ( remobj is IEmsProxy )
-                                                ( (IEmsProxy)newRemObj ).SetDAIOpened( featureModule[0][index] );
+                                                ( (IEmsProxy)newRemObj ).SetDAIOpened( featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] );
                                         }
                                     }
                                 }
@@ -2638,7 +2633,7 @@ namespace RaltaLia.GarmeTec
         protected override void OnDataTableAskingData(LVInstrumentEventArgs e)
         {
              ArrayList data = new ArrayList();
-            object remobj1 = null;
+            object dataTable = null;
 
             // The first data table proxy found becomes the destination. With no data table open,
             // the later calls on it fail.
@@ -2652,7 +2647,7 @@ namespace RaltaLia.GarmeTec
                         {
                             if ( remobj is IDataTableProxy )
                             {
-                                remobj1 = remobj;
+                                dataTable = remobj;
                                 break;
                             }
                         }
@@ -2671,13 +2666,13 @@ namespace RaltaLia.GarmeTec
                         if ( remobj is IDataInstrumentProxy )
                         {
                             ( (IDataInstrumentProxy)remobj ).GetTableData( ref data );
-                            ( (IDataTableProxy)remobj1 ).AddTableData( data );
+                            ( (IDataTableProxy)dataTable ).AddTableData( data );
                         }
                     }
                 }
             }
 
-            ( (IDataTableProxy)remobj1 ).DataAdded();
+            ( (IDataTableProxy)dataTable ).DataAdded();
         }
 
         protected override void OnAskingAI(LVInstrumentEventArgs e)
@@ -2725,7 +2720,6 @@ namespace RaltaLia.GarmeTec
 
         protected override void OnRangeUpdateNeeded(int value, int index)
         {
-            GarmeTec Lvems = (GarmeTec)GarmeTec.GetApp(typeof(GarmeTec));
             // The ranges go into the settings of the module named by index. Each preset sets only
             // the inputs it names and leaves the others as they are.
             GarmeTecNewSettings settings = moduleForm.GetNewSettings(index);
@@ -2946,8 +2940,6 @@ namespace RaltaLia.GarmeTec
 
         private string[] GetAIUnits()
         {
-            LVModule module = (LVModule)GarmeTec.GetApp().CurrentModule;
-            IComponentSettings settingsPtr = module.Settings;
             string[] types = new string[8];
             for (int i = 0; i < 8; i++)
             {
@@ -3087,25 +3079,25 @@ namespace RaltaLia.GarmeTec
         private string GetModuleAOIndex(int aoNumber, int index)
         {
             // Auto-assigns when exactly one acquisition module is free.
-            if (featureModule[0][index] == -1 && GetNbFreeAcqModule() == 1)
+            if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] == -1 && GetNbFreeAcqModule() == 1)
             {
-                featureModule[0][index] = GetFreeAcqModule(0);
+                featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] = GetFreeAcqModule(0);
             }
 
             // For the first analog output with a generator open and two free modules, the one not
             // used by the generator is taken.
-            if (featureModule[0][index] == -1 && aoNumber == 0 && featureModule[10][0] != -1 && GetNbFreeAcqModule() == 2)
+            if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] == -1 && aoNumber == 0 && featureModule[(int)LVEmsGlobal.Features.Generator][0] != -1 && GetNbFreeAcqModule() == 2)
             {
-                featureModule[0][index] = GetFreeAO1Module(0);
+                featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] = GetFreeAO1Module(0);
             }
 
-            if (featureModule[0][index] == -1)
+            if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] == -1)
             {
                 IEmsDaiController myModule;
                 int pos;
                 int moduleIndex;
                 LVModuleSelectionDlg dlg;
-                if (aoNumber == 0 && featureModule[10][0] != -1)
+                if (aoNumber == 0 && featureModule[(int)LVEmsGlobal.Features.Generator][0] != -1)
                 {
                     // With a generator open, the first analog output's list leaves out the
                     // generator's module, so the dialog has one entry fewer.
@@ -3149,16 +3141,16 @@ namespace RaltaLia.GarmeTec
 
                 if (aoNumber == 0)
                 {
-                    featureModule[0][index] = GetFreeAO1Module(dlg.ModuleSelected);
+                    featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] = GetFreeAO1Module(dlg.ModuleSelected);
                 }
                 else
                 {
-                    featureModule[0][index] = GetFreeAcqModule(dlg.ModuleSelected);
+                    featureModule[(int)LVEmsGlobal.Features.ScopeEms][index] = GetFreeAcqModule(dlg.ModuleSelected);
                 }
             }
 
             // The leading space is part of the returned format, e.g. module 2 gives " 2".
-            return " " + featureModule[0][index];
+            return " " + featureModule[(int)LVEmsGlobal.Features.ScopeEms][index];
         }
 
         private string GetModuleIndex(LVEmsGlobal.Features feature, int index)
@@ -3320,7 +3312,7 @@ namespace RaltaLia.GarmeTec
         {
             IEmsDaiController myModule;
 
-            // The first HVDC module always goes to featureModule[7] column 0, whatever the
+            // The first HVDC module always goes to featureModule[(int)LVEmsGlobal.Features.HVDC] column 0, whatever the
             // instance.
             LVModuleSelectionDlg dlg1 = new LVModuleSelectionDlg(GetNbFreeControlModule(LVEmsGlobal.Features.HVDC));
             dlg1.SetTitle(Strings.Feature_9069_70);
@@ -3401,15 +3393,15 @@ namespace RaltaLia.GarmeTec
 
             for (int i = 0; i < 3; i++)
             {
-                if (featureModule[0][i] != -1)
+                if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][i] != -1)
                 {
                     nbUsed++;
                 }
-                if (featureModule[4][i] != -1)
+                if (featureModule[(int)LVEmsGlobal.Features.SeriesComp][i] != -1)
                 {
                     nbUsed++;
                 }
-                if (featureModule[13][i] != -1)
+                if (featureModule[(int)LVEmsGlobal.Features.DFIG][i] != -1)
                 {
                     nbUsed++;
                 }
@@ -3433,8 +3425,8 @@ namespace RaltaLia.GarmeTec
                 moduleToPut = true;
                 for (j = 0; j < 3; j++)
                 {
-                    if (featureModule[0][j] == i || featureModule[4][j] == i ||
-                        featureModule[10][j] == i || featureModule[13][j] == i)
+                    if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][j] == i || featureModule[(int)LVEmsGlobal.Features.SeriesComp][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.Generator][j] == i || featureModule[(int)LVEmsGlobal.Features.DFIG][j] == i)
                     {
                         moduleToPut = false;
                     }
@@ -3462,7 +3454,7 @@ namespace RaltaLia.GarmeTec
                 moduleToPut = true;
                 for (j = 0; j < 3; j++)
                 {
-                    if (featureModule[0][j] == i || featureModule[4][j] == i || featureModule[13][j] == i)
+                    if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][j] == i || featureModule[(int)LVEmsGlobal.Features.SeriesComp][j] == i || featureModule[(int)LVEmsGlobal.Features.DFIG][j] == i)
                     {
                         moduleToPut = false;
                     }
@@ -3681,11 +3673,11 @@ namespace RaltaLia.GarmeTec
 
                 for (j = 0; j < 3; j++)
                 {
-                    if (featureModule[0][j] == i || featureModule[4][j] == i || featureModule[1][j] == i ||
-                        featureModule[3][j] == i || featureModule[6][j] == i || featureModule[10][j] == i ||
-                        featureModule[5][j] == i || featureModule[11][j] == i || featureModule[2][j] == i ||
-                        featureModule[8][j] == i || featureModule[12][j] == i || featureModule[13][j] == i ||
-                        featureModule[7][j] == i || featureModuleHVDC[j] == i)
+                    if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][j] == i || featureModule[(int)LVEmsGlobal.Features.SeriesComp][j] == i || featureModule[(int)LVEmsGlobal.Features.ChopperCTRL][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.HomeEnergy][j] == i || featureModule[(int)LVEmsGlobal.Features.PMSG][j] == i || featureModule[(int)LVEmsGlobal.Features.Generator][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.PWMRectifier][j] == i || featureModule[(int)LVEmsGlobal.Features.StatCom][j] == i || featureModule[(int)LVEmsGlobal.Features.Thyristor][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.SVC][j] == i || featureModule[(int)LVEmsGlobal.Features.Synchroscope][j] == i || featureModule[(int)LVEmsGlobal.Features.DFIG][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.HVDC][j] == i || featureModuleHVDC[j] == i)
                     {
                         moduleToPut = false;
                     }
@@ -3723,10 +3715,10 @@ namespace RaltaLia.GarmeTec
                 moduleToPut = true;
                 for (j = 0; j < 3; j++)
                 {
-                    if (featureModule[1][j] == i || featureModule[3][j] == i || featureModule[6][j] == i ||
-                        featureModule[10][j] == i || featureModule[5][j] == i || featureModule[11][j] == i ||
-                        featureModule[2][j] == i || featureModule[8][j] == i || featureModule[12][j] == i ||
-                        featureModule[13][j] == i || featureModule[7][j] == i || featureModuleHVDC[j] == i)
+                    if (featureModule[(int)LVEmsGlobal.Features.ChopperCTRL][j] == i || featureModule[(int)LVEmsGlobal.Features.HomeEnergy][j] == i || featureModule[(int)LVEmsGlobal.Features.PMSG][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.Generator][j] == i || featureModule[(int)LVEmsGlobal.Features.PWMRectifier][j] == i || featureModule[(int)LVEmsGlobal.Features.StatCom][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.Thyristor][j] == i || featureModule[(int)LVEmsGlobal.Features.SVC][j] == i || featureModule[(int)LVEmsGlobal.Features.Synchroscope][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.DFIG][j] == i || featureModule[(int)LVEmsGlobal.Features.HVDC][j] == i || featureModuleHVDC[j] == i)
                     {
                         moduleToPut = false;
                     }
@@ -3767,11 +3759,11 @@ namespace RaltaLia.GarmeTec
                 moduleToPut = true;
                 for (j = 0; j < 3; j++)
                 {
-                    if (featureModule[0][j] == i || featureModule[4][j] == i || featureModule[1][j] == i ||
-                        featureModule[3][j] == i || featureModule[6][j] == i || featureModule[10][j] == i ||
-                        featureModule[5][j] == i || featureModule[11][j] == i || featureModule[2][j] == i ||
-                        featureModule[8][j] == i || featureModule[12][j] == i || featureModule[13][j] == i ||
-                        featureModule[7][j] == i || featureModuleHVDC[j] == i)
+                    if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][j] == i || featureModule[(int)LVEmsGlobal.Features.SeriesComp][j] == i || featureModule[(int)LVEmsGlobal.Features.ChopperCTRL][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.HomeEnergy][j] == i || featureModule[(int)LVEmsGlobal.Features.PMSG][j] == i || featureModule[(int)LVEmsGlobal.Features.Generator][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.PWMRectifier][j] == i || featureModule[(int)LVEmsGlobal.Features.StatCom][j] == i || featureModule[(int)LVEmsGlobal.Features.Thyristor][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.SVC][j] == i || featureModule[(int)LVEmsGlobal.Features.Synchroscope][j] == i || featureModule[(int)LVEmsGlobal.Features.DFIG][j] == i ||
+                        featureModule[(int)LVEmsGlobal.Features.HVDC][j] == i || featureModuleHVDC[j] == i)
                     {
                         moduleToPut = false;
                     }
@@ -3834,7 +3826,7 @@ namespace RaltaLia.GarmeTec
             if (GetNbAcqStarted() >= module9063Index.GetLength(0))
             {
                 seriesCompensationAvailable = false;
-                if(featureModule[0][0] == -1)
+                if(featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] == -1)
                 {
                     meteringAvailable = false;
                     oscilloscopeAvailable = false;
@@ -3870,7 +3862,7 @@ namespace RaltaLia.GarmeTec
                 dfigAvailable = false;
             }
 
-            if (featureModule[6][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.PMSG][0] != -1)
             {
                 // PMSG stays enabled while a control module is free or one is already reserved for
                 // it.
@@ -3884,7 +3876,7 @@ namespace RaltaLia.GarmeTec
                 }
             }
 
-            if (featureModule[13][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.DFIG][0] != -1)
             {
                 if (GetNbControlStarted() < module9063Index.GetLength(0) || dfigDualPwmRectifierModule != -1)
                 {
@@ -3896,22 +3888,22 @@ namespace RaltaLia.GarmeTec
                 }
             }
 
-            if (featureModule[10][0] != -1)//generator=instance 0
+            if (featureModule[(int)LVEmsGlobal.Features.Generator][0] != -1)//generator=instance 0
             {
                 // The first analog output cannot share the generator's or PMSM's module. It is
                 // also blocked when acquisition is closed and only one module is left that is not
                 // taken by acquisition.
-                if (featureModule[10][0] == featureModule[0][0] ||
-                    (featureModule[0][0] == -1 && GetNbAcqStarted() >= module9063Index.GetLength(0) - 1))
+                if (featureModule[(int)LVEmsGlobal.Features.Generator][0] == featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] ||
+                    (featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] == -1 && GetNbAcqStarted() >= module9063Index.GetLength(0) - 1))
                 {
                     analogOutput1Available = false;
                 }
             }
 
-            if (featureModule[6][0] != -1)//pmsm=instance 0
+            if (featureModule[(int)LVEmsGlobal.Features.PMSG][0] != -1)//pmsm=instance 0
             {
-                if (featureModule[6][0] == featureModule[0][0] ||
-                    (featureModule[0][0] == -1 && GetNbAcqStarted() >= module9063Index.GetLength(0) - 1))
+                if (featureModule[(int)LVEmsGlobal.Features.PMSG][0] == featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] ||
+                    (featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] == -1 && GetNbAcqStarted() >= module9063Index.GetLength(0) - 1))
                 {
                     analogOutput1Available = false;
                 }
@@ -3919,14 +3911,14 @@ namespace RaltaLia.GarmeTec
 
             // Conversely, when the first analog output is open, the generator and PMSM are blocked
             // if they would share its module or if fewer than two control modules remain.
-            if (featureModule[0][0] != -1 && daiModule[4][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] != -1 && daiModule[4][0] != -1)
             {
-                if (featureModule[0][0] == featureModule[10][0] ||
+                if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] == featureModule[(int)LVEmsGlobal.Features.Generator][0] ||
                     GetNbControlStarted() >= module9063Index.GetLength(0) - 1)
                 {
                     generatorCtrlAvailable = false;
                 }
-                if (featureModule[0][0] == featureModule[6][0] ||
+                if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] == featureModule[(int)LVEmsGlobal.Features.PMSG][0] ||
                     GetNbControlStarted() >= module9063Index.GetLength(0) - 1)
                 {
                     pmsmAvailable = false;
@@ -3941,15 +3933,15 @@ namespace RaltaLia.GarmeTec
         {
             int count = 0;
 
-            if (featureModule[0][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.ScopeEms][0] != -1)
             {
                 count++;
             }
-            if (featureModule[4][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.SeriesComp][0] != -1)
             {
                 count++;
             }
-            if (featureModule[13][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.DFIG][0] != -1)
             {
                 count++;
             }
@@ -3960,19 +3952,19 @@ namespace RaltaLia.GarmeTec
         {
             int count = 0;
 
-            if (featureModule[2][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.Thyristor][0] != -1)
             {
                 count++;
             }
-            if (featureModule[8][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.SVC][0] != -1)
             {
                 count++;
             }
-            if (featureModule[1][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.ChopperCTRL][0] != -1)
             {
                 count++;
             }
-            if (featureModule[6][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.PMSG][0] != -1)
             {
                 count++;
             }
@@ -3980,27 +3972,27 @@ namespace RaltaLia.GarmeTec
             {
                count++;
             }
-            if (featureModule[10][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.Generator][0] != -1)
             {
                count++;
             }
-            if(featureModule[3][0] != -1)
+            if(featureModule[(int)LVEmsGlobal.Features.HomeEnergy][0] != -1)
             {
                count++;
             }
-            if (featureModule[5][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.PWMRectifier][0] != -1)
             {
                count++;
             }
-            if (featureModule[12][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.Synchroscope][0] != -1)
             {
                count++;
             }
-            if (featureModule[11][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.StatCom][0] != -1)
             {
                count++;
             }
-            if (featureModule[13][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.DFIG][0] != -1)
             {
                 count++;
             }
@@ -4009,7 +4001,7 @@ namespace RaltaLia.GarmeTec
                 count++;
             }
             // HVDC counts twice because it takes two modules.
-            if (featureModule[7][0] != -1)
+            if (featureModule[(int)LVEmsGlobal.Features.HVDC][0] != -1)
             {
                count+=2;
             }
