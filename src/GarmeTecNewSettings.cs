@@ -159,10 +159,9 @@ namespace RaltaLia.GarmeTec
         #endregion
 
         /// <summary>
-        /// Holds the enum member whose value is 0 until Units is set. UpdateInterface reads this
-        /// value in the constructor.
+        /// Holds Metric until Units is set. UpdateInterface reads this value in the constructor.
         /// </summary>
-        private LVEmsGlobal.UnitsEnum unitType = 0;
+        private LVEmsGlobal.UnitsEnum unitType = LVEmsGlobal.UnitsEnum.Metric;
         #endregion
 
         #region Properties
@@ -1041,13 +1040,13 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         public override void WriteSetting(string name)
         {
-            GarmeTecModule app = (GarmeTecModule)GarmeTec.GetApp().CurrentModule;
+            GarmeTecModule module = (GarmeTecModule)GarmeTec.GetApp().CurrentModule;
 
-            IFactory acqFactory = app.AcqFactory;
+            IFactory acqFactory = module.AcqFactory;
 
             IEmsDaiController acqObject = (IEmsDaiController)acqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
 
-            GarmeTecModuleFrm frm = (GarmeTecModuleFrm)app.ModuleForm;
+            GarmeTecModuleFrm frm = (GarmeTecModuleFrm)module.ModuleForm;
 
             switch (name)
             {
@@ -1110,9 +1109,9 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         public override void WriteAllSettings()
         {
-            GarmeTecModule app = (GarmeTecModule)GarmeTec.GetApp().CurrentModule;
+            GarmeTecModule module = (GarmeTecModule)GarmeTec.GetApp().CurrentModule;
 
-            IFactory acqFactory = app.AcqFactory;
+            IFactory acqFactory = module.AcqFactory;
 
             IEmsDaiController acqObject = (IEmsDaiController)acqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
          
@@ -1215,9 +1214,9 @@ namespace RaltaLia.GarmeTec
         /// <param name="args"></param>
         protected void OnSettingsChanged(object sender, SettingEventArgs args)
         {
-            GarmeTecModule app = (GarmeTecModule)GarmeTec.GetApp().CurrentModule;
+            GarmeTecModule module = (GarmeTecModule)GarmeTec.GetApp().CurrentModule;
 
-            IFactory acqFactory = app.AcqFactory;
+            IFactory acqFactory = module.AcqFactory;
 
             IEmsDaiController acqObject = (IEmsDaiController)acqFactory.GetMultiInstanceOf(typeof(IEmsDaiController), module9063Index);
          
@@ -1875,7 +1874,7 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         void ChangeIOMinMax(int index, SettingModifier settingType, SettingModifier settingMax, SettingModifier settingMin)
         {
-            LVModule app = (LVModule)GarmeTec.GetApp().CurrentModule;
+            LVModule module = (LVModule)GarmeTec.GetApp().CurrentModule;
 
             // The switch is on the metric enum only, which works because the imperial list is kept
             // at the same integer value.
@@ -1943,7 +1942,7 @@ namespace RaltaLia.GarmeTec
                         // 8.850744 converts N·m to lbf·in, so the default ±3 becomes about ±26.55,
                         // and the ±10000 bounds become about ±88507.
                         float scale = 1;
-                        if (((GarmeTecModule)app).UnitsType == LVEmsGlobal.UnitsEnum.Imperial || ((GarmeTecModule)app).UnitsType == LVEmsGlobal.UnitsEnum.ClassicImperial)
+                        if (((GarmeTecModule)module).UnitsType == LVEmsGlobal.UnitsEnum.Imperial || ((GarmeTecModule)module).UnitsType == LVEmsGlobal.UnitsEnum.ClassicImperial)
                         {
                             scale = 8.850744f;
                         }
@@ -2075,7 +2074,7 @@ namespace RaltaLia.GarmeTec
                     bool rescale = (unitType == LVEmsGlobal.UnitsEnum.Imperial || unitType == LVEmsGlobal.UnitsEnum.ClassicImperial) != (value == LVEmsGlobal.UnitsEnum.Imperial || value == LVEmsGlobal.UnitsEnum.ClassicImperial);
                     // The new unit has to be stored before UpdateInterface and UpdateUnits run,
                     // because both read unitType.
-                    unitType = (LVEmsGlobal.UnitsEnum)value;
+                    unitType = value;
                     UpdateInterface();
                     // Only Torque and Torque8960 carry a unit-dependent value. Voltage, speed and
                     // the other types are left as they are.
@@ -2104,7 +2103,7 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         private void UpdateUnits(int index, SettingModifier settingMax, SettingModifier settingMin)
         {
-            LVModule app = (LVModule)GarmeTec.GetApp().CurrentModule;
+            LVModule module = (LVModule)GarmeTec.GetApp().CurrentModule;
 
             // The choice depends on the new unitType, which the Units setter assigns before
             // calling this method.

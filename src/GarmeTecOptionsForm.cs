@@ -69,7 +69,7 @@ namespace RaltaLia.GarmeTec
                 Trace.WriteLine("PROBLEME !!! : Probleme avec les cultures... Chercher le Tag \"!CULTURE_ID\" dans LVDctsOptionsDlg");
             }
 
-           ((LVApp) RaltaLia.GarmeTec.GarmeTec.GetApp()).Settings[((int)GarmeTecSettings.Setting.Language)].Value = this.comboBoxLanguage.SelectedCultureInfo.CultureInfo.Name;
+           RaltaLia.GarmeTec.GarmeTec.GetApp().Settings[((int)GarmeTecSettings.Setting.Language)].Value = this.comboBoxLanguage.SelectedCultureInfo.CultureInfo.Name;
         }
       
 		#endregion CONSTRUCTORS
@@ -91,9 +91,7 @@ namespace RaltaLia.GarmeTec
         /// <returns>the language data from the combo</returns>
         public string GetLanguageInCombo()
         {
-            CultureInfo culture = this.comboBoxLanguage.SelectedCultureInfo.CultureInfo;
-            string cultureName = culture.Name;
-            return cultureName;
+            return this.comboBoxLanguage.SelectedCultureInfo.CultureInfo.Name;
         }
 
         /// <summary>
@@ -155,7 +153,7 @@ namespace RaltaLia.GarmeTec
             this.DialogResult = DialogResult.OK;
 
             // Saves the selected language
-            ((LVApp)GarmeTec.GetApp()).Settings[((int)GarmeTecSettings.Setting.Language)].Value = this.GetLanguageInCombo();
+            GarmeTec.GetApp().Settings[((int)GarmeTecSettings.Setting.Language)].Value = this.GetLanguageInCombo();
 
             ((GarmeTecModule)GarmeTec.GetApp().CurrentModule).UnitsType = (LVEmsGlobal.UnitsEnum)this.comboBoxUnits.SelectedIndex;
 
@@ -171,7 +169,7 @@ namespace RaltaLia.GarmeTec
         /// </summary>
         private void OnBtnApplyClick(object sender, System.EventArgs e)
         {
-            ((LVApp)GarmeTec.GetApp()).Settings[((int)GarmeTecSettings.Setting.Language)].Value = this.comboBoxLanguage.SelectedCultureInfo.CultureInfo.Name;
+            GarmeTec.GetApp().Settings[((int)GarmeTecSettings.Setting.Language)].Value = this.comboBoxLanguage.SelectedCultureInfo.CultureInfo.Name;
             ((GarmeTecModule)GarmeTec.GetApp().CurrentModule).UnitsType = (LVEmsGlobal.UnitsEnum)this.comboBoxUnits.SelectedIndex;
             TranslateUnitsComboBox();
         }

@@ -37,43 +37,43 @@ namespace RaltaLia.GarmeTec
         // AI
         private GarmeTecNewSettings.AITypeEnum aI1Type;
         private GarmeTecNewSettings.AITypeEnumImperial aI1TypeImperial;
-        private float aI1Max = 10;
-        private float aI1Min = -10;
+        private float aI1Max = GarmeTecNewSettings.DEFAULT_AI_MAX;
+        private float aI1Min = GarmeTecNewSettings.DEFAULT_AI_MIN;
 
         private GarmeTecNewSettings.AITypeEnum aI2Type;
         private GarmeTecNewSettings.AITypeEnumImperial aI2TypeImperial;
-        private float aI2Max = 10;
-        private float aI2Min = -10;
+        private float aI2Max = GarmeTecNewSettings.DEFAULT_AI_MAX;
+        private float aI2Min = GarmeTecNewSettings.DEFAULT_AI_MIN;
 
         private GarmeTecNewSettings.AITypeEnum aI3Type;
         private GarmeTecNewSettings.AITypeEnumImperial aI3TypeImperial;
-        private float aI3Max = 10;
-        private float aI3Min = -10;
+        private float aI3Max = GarmeTecNewSettings.DEFAULT_AI_MAX;
+        private float aI3Min = GarmeTecNewSettings.DEFAULT_AI_MIN;
 
         private GarmeTecNewSettings.AITypeEnum aI4Type;
         private GarmeTecNewSettings.AITypeEnumImperial aI4TypeImperial;
-        private float aI4Max = 10;
-        private float aI4Min = -10;
+        private float aI4Max = GarmeTecNewSettings.DEFAULT_AI_MAX;
+        private float aI4Min = GarmeTecNewSettings.DEFAULT_AI_MIN;
 
         private GarmeTecNewSettings.AITypeEnum aI5Type;
         private GarmeTecNewSettings.AITypeEnumImperial aI5TypeImperial;
-        private float aI5Max = 10;
-        private float aI5Min = -10;
+        private float aI5Max = GarmeTecNewSettings.DEFAULT_AI_MAX;
+        private float aI5Min = GarmeTecNewSettings.DEFAULT_AI_MIN;
 
         private GarmeTecNewSettings.AITypeEnum aI6Type;
         private GarmeTecNewSettings.AITypeEnumImperial aI6TypeImperial;
-        private float aI6Max = 10;
-        private float aI6Min = -10;
+        private float aI6Max = GarmeTecNewSettings.DEFAULT_AI_MAX;
+        private float aI6Min = GarmeTecNewSettings.DEFAULT_AI_MIN;
 
         private GarmeTecNewSettings.AITypeEnum aI7Type = GarmeTecNewSettings.AITypeEnum.Torque;
         private GarmeTecNewSettings.AITypeEnumImperial aI7TypeImperial = GarmeTecNewSettings.AITypeEnumImperial.Torque;
-        private float aI7Max = 3;
-        private float aI7Min = -3;
+        private float aI7Max = GarmeTecNewSettings.DEFAULT_T_MAX;
+        private float aI7Min = GarmeTecNewSettings.DEFAULT_T_MIN;
 
         private GarmeTecNewSettings.AITypeEnum aI8Type = GarmeTecNewSettings.AITypeEnum.Speed;
         private GarmeTecNewSettings.AITypeEnumImperial aI8TypeImperial = GarmeTecNewSettings.AITypeEnumImperial.Speed;
-        private float aI8Max = 2500;
-        private float aI8Min = -2500;
+        private float aI8Max = GarmeTecNewSettings.DEFAULT_SPEED_MAX;
+        private float aI8Min = GarmeTecNewSettings.DEFAULT_SPEED_MIN;
 
         // DI
         private int dIEncoderValue = 360;
@@ -338,43 +338,43 @@ namespace RaltaLia.GarmeTec
         public int RangeE2
         {
             get { return (int)this.rangeE2; }
-            set { this.rangeE2 = (LVEmsGlobal.InputRangeE)value;; }
+            set { this.rangeE2 = (LVEmsGlobal.InputRangeE)value; }
         }
 
         public int RangeE3
         {
             get { return (int)this.rangeE3; }
-            set { this.rangeE3 = (LVEmsGlobal.InputRangeE)value;; }
+            set { this.rangeE3 = (LVEmsGlobal.InputRangeE)value; }
         }
 
         public int RangeE4
         {
             get { return (int)this.rangeE4; }
-            set { this.rangeE4 = (LVEmsGlobal.InputRangeE)value;; }
+            set { this.rangeE4 = (LVEmsGlobal.InputRangeE)value; }
         }
 
         public int RangeI1
         {
             get { return (int)this.rangeI1; }
-            set { this.rangeI1 = (LVEmsGlobal.InputRangeI)value;; }
+            set { this.rangeI1 = (LVEmsGlobal.InputRangeI)value; }
         }
 
         public int RangeI2
         {
             get { return (int)this.rangeI2; }
-            set { this.rangeI2 = (LVEmsGlobal.InputRangeI)value;; }
+            set { this.rangeI2 = (LVEmsGlobal.InputRangeI)value; }
         }
 
         public int RangeI3
         {
             get { return (int)this.rangeI3; }
-            set { this.rangeI3 = (LVEmsGlobal.InputRangeI)value;; }
+            set { this.rangeI3 = (LVEmsGlobal.InputRangeI)value; }
         }
 
         public int RangeI4
         {
             get { return (int)this.rangeI4; }
-            set { this.rangeI4 = (LVEmsGlobal.InputRangeI)value; ; }
+            set { this.rangeI4 = (LVEmsGlobal.InputRangeI)value; }
         }
 
         // AI
@@ -392,14 +392,14 @@ namespace RaltaLia.GarmeTec
 
         public float AI1Max
         {
-            get { return (float)(this.aI1Max); }
-            set { this.aI1Max = ((float)value); }
+            get { return this.aI1Max; }
+            set { this.aI1Max = value; }
         }
 
         public float AI1Min 
         { 
-            get { return (float)( this.aI1Min); } 
-            set { this.aI1Min = (float)(value); } 
+            get { return this.aI1Min; } 
+            set { this.aI1Min = value; } 
         }
 
         public int AI2Type
@@ -416,14 +416,14 @@ namespace RaltaLia.GarmeTec
 
         public float AI2Max
         {
-            get { return (float)(this.aI2Max); }
-            set { this.aI2Max = ((float)value); }
+            get { return this.aI2Max; }
+            set { this.aI2Max = value; }
         }
 
         public float AI2Min 
         { 
-            get { return (float)( this.aI2Min); } 
-            set { this.aI2Min = (float)(value); } 
+            get { return this.aI2Min; } 
+            set { this.aI2Min = value; } 
         }
 
         public int AI3Type
@@ -440,14 +440,14 @@ namespace RaltaLia.GarmeTec
 
         public float AI3Max
         {
-            get { return (float)(this.aI3Max); }
-            set { this.aI3Max = ((float)value); }
+            get { return this.aI3Max; }
+            set { this.aI3Max = value; }
         }
 
         public float AI3Min 
         { 
-            get { return (float)( this.aI3Min); } 
-            set { this.aI3Min = (float)(value); } 
+            get { return this.aI3Min; } 
+            set { this.aI3Min = value; } 
         }
 
         public int AI4Type
@@ -464,14 +464,14 @@ namespace RaltaLia.GarmeTec
 
         public float AI4Max
         {
-            get { return (float)(this.aI4Max); }
-            set { this.aI4Max = ((float)value); }
+            get { return this.aI4Max; }
+            set { this.aI4Max = value; }
         }
 
         public float AI4Min 
         { 
-            get { return (float)( this.aI4Min); } 
-            set { this.aI4Min = (float)(value); } 
+            get { return this.aI4Min; } 
+            set { this.aI4Min = value; } 
         }
 
         public int AI5Type
@@ -488,14 +488,14 @@ namespace RaltaLia.GarmeTec
 
         public float AI5Max
         {
-            get { return (float)(this.aI5Max); }
-            set { this.aI5Max = ((float)value); }
+            get { return this.aI5Max; }
+            set { this.aI5Max = value; }
         }
 
         public float AI5Min 
         { 
-            get { return (float)( this.aI5Min); } 
-            set { this.aI5Min = (float)(value); } 
+            get { return this.aI5Min; } 
+            set { this.aI5Min = value; } 
         }
 
         public int AI6Type
@@ -512,14 +512,14 @@ namespace RaltaLia.GarmeTec
 
         public float AI6Max
         {
-            get { return (float)(this.aI6Max); }
-            set { this.aI6Max = ((float)value); }
+            get { return this.aI6Max; }
+            set { this.aI6Max = value; }
         }
 
         public float AI6Min 
         { 
-            get { return (float)( this.aI6Min); } 
-            set { this.aI6Min = (float)(value); } 
+            get { return this.aI6Min; } 
+            set { this.aI6Min = value; } 
         }
 
         public int AI7Type
@@ -536,14 +536,14 @@ namespace RaltaLia.GarmeTec
 
         public float AI7Max
         {
-            get { return (float)(this.aI7Max); }
-            set { this.aI7Max = ((float)value); }
+            get { return this.aI7Max; }
+            set { this.aI7Max = value; }
         }
 
         public float AI7Min 
         { 
-            get { return (float)( this.aI7Min); } 
-            set { this.aI7Min = (float)(value); } 
+            get { return this.aI7Min; } 
+            set { this.aI7Min = value; } 
         }
 
         public int AI8Type
@@ -560,14 +560,14 @@ namespace RaltaLia.GarmeTec
 
         public float AI8Max
         {
-            get { return (float)(this.aI8Max); }
-            set { this.aI8Max = ((float)value); }
+            get { return this.aI8Max; }
+            set { this.aI8Max = value; }
         }
 
         public float AI8Min 
         { 
-            get { return (float)( this.aI8Min); } 
-            set { this.aI8Min = (float)(value); } 
+            get { return this.aI8Min; } 
+            set { this.aI8Min = value; } 
         }
 
         public int DIEncoderValue 
@@ -724,8 +724,7 @@ namespace RaltaLia.GarmeTec
             GarmeTecModule module = (GarmeTecModule)(GarmeTec.GetApp().CurrentModule);
             GarmeTecModuleFrm moduleForm = (GarmeTecModuleFrm)(module.ModuleForm);
 
-            string loadedDaiVersion = "0";
-            loadedDaiVersion = loadedXml.DaiVersion;
+            string loadedDaiVersion = loadedXml.DaiVersion;
 
             // Unnecessary values
             module.UnitsType = (LVEmsGlobal.UnitsEnum)loadedXml.Units;
@@ -788,100 +787,100 @@ namespace RaltaLia.GarmeTec
                 // goes first, so a loaded Min above the current Max does not meet a stale, smaller
                 // Max. Example: current range is -10..10 and the loaded range is -30..-20; -20 <
                 // -10, so Min becomes -30 and then Max becomes -20.
-                if ((float)loadedXml.AI1Max < (float)newSettings["AI1Min"].Value)
+                if (loadedXml.AI1Max < (float)newSettings["AI1Min"].Value)
                 {
-                    newSettings["AI1Min"].Value = (float)loadedXml.AI1Min;
-                    newSettings["AI1Max"].Value = (float)loadedXml.AI1Max;
+                    newSettings["AI1Min"].Value = loadedXml.AI1Min;
+                    newSettings["AI1Max"].Value = loadedXml.AI1Max;
                 }
                 else
                 {
-                    newSettings["AI1Max"].Value = (float)loadedXml.AI1Max;                    
-                    newSettings["AI1Min"].Value = (float)loadedXml.AI1Min;
+                    newSettings["AI1Max"].Value = loadedXml.AI1Max;                    
+                    newSettings["AI1Min"].Value = loadedXml.AI1Min;
                 }
 
                 // Same ordering rule as AI1: the bound that would cross the current value of the
                 // other bound is written second.
-                if ((float)loadedXml.AI2Max < (float)newSettings["AI2Min"].Value)
+                if (loadedXml.AI2Max < (float)newSettings["AI2Min"].Value)
                 {
-                    newSettings["AI2Min"].Value = (float)loadedXml.AI2Min;
-                    newSettings["AI2Max"].Value = (float)loadedXml.AI2Max;
+                    newSettings["AI2Min"].Value = loadedXml.AI2Min;
+                    newSettings["AI2Max"].Value = loadedXml.AI2Max;
                 }
                 else
                 {
-                    newSettings["AI2Max"].Value = (float)loadedXml.AI2Max;
-                    newSettings["AI2Min"].Value = (float)loadedXml.AI2Min;
+                    newSettings["AI2Max"].Value = loadedXml.AI2Max;
+                    newSettings["AI2Min"].Value = loadedXml.AI2Min;
                 }
 
                 // Same ordering rule as AI1, applied to channel 3.
-                if ((float)loadedXml.AI3Max < (float)newSettings["AI3Min"].Value)
+                if (loadedXml.AI3Max < (float)newSettings["AI3Min"].Value)
                 {
-                    newSettings["AI3Min"].Value = (float)loadedXml.AI3Min;
-                    newSettings["AI3Max"].Value = (float)loadedXml.AI3Max;
+                    newSettings["AI3Min"].Value = loadedXml.AI3Min;
+                    newSettings["AI3Max"].Value = loadedXml.AI3Max;
                 }
                 else
                 {
-                    newSettings["AI3Max"].Value = (float)loadedXml.AI3Max;
-                    newSettings["AI3Min"].Value = (float)loadedXml.AI3Min;
+                    newSettings["AI3Max"].Value = loadedXml.AI3Max;
+                    newSettings["AI3Min"].Value = loadedXml.AI3Min;
                 }
 
                 // Same ordering rule as AI1, applied to channel 4.
-                if ((float)loadedXml.AI4Max < (float)newSettings["AI4Min"].Value)
+                if (loadedXml.AI4Max < (float)newSettings["AI4Min"].Value)
                 {
-                    newSettings["AI4Min"].Value = (float)loadedXml.AI4Min;
-                    newSettings["AI4Max"].Value = (float)loadedXml.AI4Max;
+                    newSettings["AI4Min"].Value = loadedXml.AI4Min;
+                    newSettings["AI4Max"].Value = loadedXml.AI4Max;
                 }
                 else
                 {
-                    newSettings["AI4Max"].Value = (float)loadedXml.AI4Max;
-                    newSettings["AI4Min"].Value = (float)loadedXml.AI4Min;
+                    newSettings["AI4Max"].Value = loadedXml.AI4Max;
+                    newSettings["AI4Min"].Value = loadedXml.AI4Min;
                 }
 
                 // Same ordering rule as AI1, applied to channel 5.
-                if ((float)loadedXml.AI5Max < (float)newSettings["AI5Min"].Value)
+                if (loadedXml.AI5Max < (float)newSettings["AI5Min"].Value)
                 {
-                    newSettings["AI5Min"].Value = (float)loadedXml.AI5Min;
-                    newSettings["AI5Max"].Value = (float)loadedXml.AI5Max;
+                    newSettings["AI5Min"].Value = loadedXml.AI5Min;
+                    newSettings["AI5Max"].Value = loadedXml.AI5Max;
                 }
                 else
                 {
-                    newSettings["AI5Max"].Value = (float)loadedXml.AI5Max;
-                    newSettings["AI5Min"].Value = (float)loadedXml.AI5Min;
+                    newSettings["AI5Max"].Value = loadedXml.AI5Max;
+                    newSettings["AI5Min"].Value = loadedXml.AI5Min;
                 }
 
                 // Same ordering rule as AI1, applied to channel 6.
-                if ((float)loadedXml.AI6Max < (float)newSettings["AI6Min"].Value)
+                if (loadedXml.AI6Max < (float)newSettings["AI6Min"].Value)
                 {
-                    newSettings["AI6Min"].Value = (float)loadedXml.AI6Min;
-                    newSettings["AI6Max"].Value = (float)loadedXml.AI6Max;
+                    newSettings["AI6Min"].Value = loadedXml.AI6Min;
+                    newSettings["AI6Max"].Value = loadedXml.AI6Max;
                 }
                 else
                 {
-                    newSettings["AI6Max"].Value = (float)loadedXml.AI6Max;
-                    newSettings["AI6Min"].Value = (float)loadedXml.AI6Min;
+                    newSettings["AI6Max"].Value = loadedXml.AI6Max;
+                    newSettings["AI6Min"].Value = loadedXml.AI6Min;
                 }
 
                 // Same ordering rule as AI1, applied to channel 7, whose defaults are -3..3.
-                if ((float)loadedXml.AI7Max < (float)newSettings["AI7Min"].Value)
+                if (loadedXml.AI7Max < (float)newSettings["AI7Min"].Value)
                 {
-                    newSettings["AI7Min"].Value = (float)loadedXml.AI7Min;
-                    newSettings["AI7Max"].Value = (float)loadedXml.AI7Max;
+                    newSettings["AI7Min"].Value = loadedXml.AI7Min;
+                    newSettings["AI7Max"].Value = loadedXml.AI7Max;
                 }
                 else
                 {
-                    newSettings["AI7Max"].Value = (float)loadedXml.AI7Max;
-                    newSettings["AI7Min"].Value = (float)loadedXml.AI7Min;
+                    newSettings["AI7Max"].Value = loadedXml.AI7Max;
+                    newSettings["AI7Min"].Value = loadedXml.AI7Min;
                 }
 
                 // Same ordering rule as AI1, applied to channel 8, whose defaults are -2500..2500.
-                if ((float)loadedXml.AI8Max < (float)newSettings["AI8Min"].Value)
+                if (loadedXml.AI8Max < (float)newSettings["AI8Min"].Value)
                 {
-                    newSettings["AI8Min"].Value = (float)loadedXml.AI8Min;
-                    newSettings["AI8Max"].Value = (float)loadedXml.AI8Max;
+                    newSettings["AI8Min"].Value = loadedXml.AI8Min;
+                    newSettings["AI8Max"].Value = loadedXml.AI8Max;
                 }
                 else
                 {
-                    newSettings["AI8Max"].Value = (float)loadedXml.AI8Max;
-                    newSettings["AI8Min"].Value = (float)loadedXml.AI8Min;
+                    newSettings["AI8Max"].Value = loadedXml.AI8Max;
+                    newSettings["AI8Min"].Value = loadedXml.AI8Min;
                 }
 
                 

@@ -208,7 +208,7 @@ namespace GarmeTec.Tests
             Assert.Equal(3f * 8.850744f, (float)Value("AI7Max"), 3);
 
             ChooseUnits(before);
-            Assert.Equal(before, fixture.App.Settings[2].Value);
+            Assert.Equal(before, fixture.App.Settings[(int)GarmeTecSettings.Setting.Units].Value);
         }
     }
 }
