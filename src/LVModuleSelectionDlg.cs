@@ -30,7 +30,7 @@ namespace RaltaLia.GarmeTec
             {
                 this.radioBtnModule[i] = new LVRadioButton();
                 // The handler unboxes this Tag back to an int, so it must stay an int.
-                this.radioBtnModule[i].Tag = (int)i;
+                this.radioBtnModule[i].Tag = i;
                 this.radioBtnModule[i].AutoSize = true;
                 this.radioBtnModule[i].Checked = false;
                 // Rows are 19 pixels apart, starting at 19 within the group box.

@@ -272,29 +272,29 @@ namespace RaltaLia.GarmeTec{
             {
                 for (int iBoucle = 0; iBoucle < packages9063.Length; iBoucle++)
                 {
-                    int temp = 0;
+                    int pageHeight = 0;
                     // space between the header label and the top of the groupbox
                     // + the number of functionality that need a checkbox * 15
                     // - the space between the last element and the end of the groupbox
                     // + the height of the tabPageControl    
-                    if (((ModulePackages)packages9063[iBoucle]).NbFunctionalities == 0)
+                    if (packages9063[iBoucle].NbFunctionalities == 0)
                     {
                         // 81 is the general formula with n = 1, matching the single placeholder
                         // row InsertModule9063 adds when a module has nothing to show.
-                        temp = 81;
+                        pageHeight = 81;
                     }
                     else
                     {
                         // Page height for n shown functionalities is 25 + 22 + 10 + n * 15 - 1 +
                         // 10. For n = 3 this is 25 + 22 + 10 + 45 - 1 + 10 = 111.
-                        temp = INIT_SPACE + 22 + INIT_TAB_SPACE + ((ModulePackages)packages9063[iBoucle]).NbFunctionalities * (CHECK_HEIGHT + CHECK_SPACE) - CHECK_SPACE + INIT_TAB_SPACE;
+                        pageHeight = INIT_SPACE + 22 + INIT_TAB_SPACE + packages9063[iBoucle].NbFunctionalities * (CHECK_HEIGHT + CHECK_SPACE) - CHECK_SPACE + INIT_TAB_SPACE;
                     }
 
-                    if (temp > tempHeight9063)
+                    if (pageHeight > tempHeight9063)
                     {
                         // The tab control takes the tallest page, so every 9063 tab has the same
                         // height.
-                        tempHeight9063 = temp;
+                        tempHeight9063 = pageHeight;
                     }
                 }
             }
@@ -307,7 +307,7 @@ namespace RaltaLia.GarmeTec{
                     // 65 is the general formula with n = 1, matching the single "Quality Control"
                     // row InsertModule8960 adds in HARDWARE_VALIDATION mode. This test must stay
                     // in step with that branch.
-                    if (((ModulePackages)packages8960[iBoucle]).NbFunctionalities == 0 && ((LVApp)GarmeTec.GetApp()).ProgramMode == LVApp.ExecutingMode.HARDWARE_VALIDATION)
+                    if (packages8960[iBoucle].NbFunctionalities == 0 && GarmeTec.GetApp().ProgramMode == LVApp.ExecutingMode.HARDWARE_VALIDATION)
                     {
                         package8960Heigth[iBoucle] = 65;
                     }
@@ -315,7 +315,7 @@ namespace RaltaLia.GarmeTec{
                     {
                         // Box height is 25 + (n + 1) * 15 + 10. For n = 2 this gives 25 + 45 + 10
                         // = 80, and n = 0 gives 50, which leaves room for the label alone.
-                        package8960Heigth[iBoucle] = INIT_SPACE + (((ModulePackages)packages8960[iBoucle]).NbFunctionalities + 1) * (CHECK_HEIGHT + CHECK_SPACE) + INIT_TAB_SPACE;
+                        package8960Heigth[iBoucle] = INIT_SPACE + (packages8960[iBoucle].NbFunctionalities + 1) * (CHECK_HEIGHT + CHECK_SPACE) + INIT_TAB_SPACE;
                     }
 
                     height8960 += package8960Heigth[iBoucle];
@@ -335,7 +335,7 @@ namespace RaltaLia.GarmeTec{
             else
 	        {
                 // No module 9063 connected
-		        height9063 = 25 + CHECK_HEIGHT + (2 * CHECK_SPACE) + (2 * END_SPACE);
+		        height9063 = INIT_SPACE + CHECK_HEIGHT + (2 * CHECK_SPACE) + (2 * END_SPACE);
 	        }
 
             int height8960Space;
@@ -346,7 +346,7 @@ namespace RaltaLia.GarmeTec{
             else
             {
                 // No module 8960 connected
-                height8960Space = 25 + CHECK_HEIGHT + (2 * CHECK_SPACE) + (2 * END_SPACE);
+                height8960Space = INIT_SPACE + CHECK_HEIGHT + (2 * CHECK_SPACE) + (2 * END_SPACE);
             }
 
             // The 8540 box has a fixed height whatever is detected.
@@ -1125,18 +1125,18 @@ namespace RaltaLia.GarmeTec{
             // Returns the number after the first space of a label name built as "module
             // functionality": "1 5" gives 5 and "0 -1" gives -1. A name with no space leaves
             // nothing to parse, and Convert.ToInt32 then throws FormatException.
-            char[] array = functName.ToCharArray();
-            bool flag = false;
+            char[] chars = functName.ToCharArray();
+            bool afterSpace = false;
             string indexStr = "";
             for (int i = 0; i < functName.Length; i++)
             {
-                if (flag)
+                if (afterSpace)
                 {
-                    indexStr += array[i].ToString();
+                    indexStr += chars[i].ToString();
                 }
-                if (array[i].ToString() == " ")
+                if (chars[i].ToString() == " ")
                 {
-                    flag = true;
+                    afterSpace = true;
                 }
             }
 
@@ -1176,10 +1176,10 @@ namespace RaltaLia.GarmeTec{
                 pos += 22;
                 // Sized by NbFunctionalities, but entries for functionalities without a known name
                 // stay null, which is why every reader of this array skips nulls.
-                funct9063CheckBox[packageNo] = new LVLabel[((ModulePackages)packages[packageNo]).NbFunctionalities];
+                funct9063CheckBox[packageNo] = new LVLabel[packages[packageNo].NbFunctionalities];
 
                 int tempIndex = 0;
-                for (int i = 0; i < ((ModulePackages)packages[packageNo]).NbFunctionalities; i++)
+                for (int i = 0; i < packages[packageNo].NbFunctionalities; i++)
                 {
                     int funcInd = module9063Functionality[packageNo].functionality[i];
                  
@@ -1266,7 +1266,7 @@ namespace RaltaLia.GarmeTec{
             {
                 // The three branches must match the height rule in the constructor: functionality
                 // rows, one placeholder row in HARDWARE_VALIDATION mode, or the label alone.
-                if (((ModulePackages)packages[moduleNo]).NbFunctionalities > 0)
+                if (packages[moduleNo].NbFunctionalities > 0)
                 {
                     // Add a new tab for each module
                     AddModule8960(moduleNo, module8960Functionality[moduleNo], tempSpace);
@@ -1287,9 +1287,9 @@ namespace RaltaLia.GarmeTec{
 
                     int check = 0;
 
-                    funct8960CheckBox[moduleNo] = new LVLabel[((ModulePackages)packages[moduleNo]).NbFunctionalities];
+                    funct8960CheckBox[moduleNo] = new LVLabel[packages[moduleNo].NbFunctionalities];
 
-                    for (int i = 0; i < ((ModulePackages)packages[moduleNo]).NbFunctionalities; i++)
+                    for (int i = 0; i < packages[moduleNo].NbFunctionalities; i++)
                     {
                         int funcInd = module8960Functionality[moduleNo].functionality[i];
                         
@@ -1300,7 +1300,7 @@ namespace RaltaLia.GarmeTec{
 
 
                 }
-                else if(((LVApp)GarmeTec.GetApp()).ProgramMode == LVApp.ExecutingMode.HARDWARE_VALIDATION)
+                else if(GarmeTec.GetApp().ProgramMode == LVApp.ExecutingMode.HARDWARE_VALIDATION)
                 {
                     // Add a new tab for each module
                     AddModule8960(moduleNo, module8960Functionality[moduleNo], tempSpace);

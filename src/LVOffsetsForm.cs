@@ -119,10 +119,10 @@ namespace RaltaLia.GarmeTec
 		{
 			this.InitializeComponent();
 
-			((System.Collections.Hashtable) LVLanguage.LanguagePropertyProviderHashtable).Add(this, this.languageProvider);
+			LVLanguage.LanguagePropertyProviderHashtable.Add(this, this.languageProvider);
 			// This must run after InitializeComponent, so that languageProvider exists and every
 			// translation ID is already set. The form instance is the key, so each new form adds
-			// its own entry. The cast throws if the shared table is not a Hashtable.
+			// its own entry.
 			this.SetLanguage(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
 		}
 
