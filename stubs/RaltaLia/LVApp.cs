@@ -1,6 +1,5 @@
 // Stand-in for the maker's shared application framework (RaltaLia): the application base classes
-// (LVApp, LVModularApp), the application settings (LVCommonSettings, LVSetting and friends) and
-// the "please wait" popper. Written from what GarmeTec calls.
+// (LVApp, LVModularApp) and the "please wait" popper. Written from what GarmeTec calls.
 using System;
 using System.Collections;
 using System.IO;
