@@ -81,14 +81,14 @@ namespace RaltaLia.GarmeTec
             ClientSize = new Size(760, 420);
             StartPosition = FormStartPosition.CenterScreen;
 
-            commands.Add(new Command("RaltaLia.GarmeTec.LVScopeEms.LVScopeEms, LVScopeEms", "LKEY_170", Properties.Resources.scope, (int)LVEmsGlobal.Features.ScopeEms, 0));
-            commands.Add(new Command("RaltaLia.Instruments.LVPhasor.LVPhasor, LVPhasor", "LKEY_171", Properties.Resources.phasor, (int)LVEmsGlobal.Features.ScopeEms, 0));
-            commands.Add(new Command("RaltaLia.GarmeTec.LVMeteringEms.LVMeteringEms, LVMeteringEms", "LKEY_172", Properties.Resources.metering, (int)LVEmsGlobal.Features.ScopeEms, 0));
-            commands.Add(new Command("RaltaLia.Instruments.LVHarmonic.LVHarmonic, LVHarmonic", "LKEY_173", Properties.Resources.scope, (int)LVEmsGlobal.Features.ScopeEms, 0));
+            commands.Add(new Command("RaltaLia.GarmeTec.LVScopeEms.LVScopeEms, LVScopeEms", "LKEY_170", Properties.Resources.scope, 0, 0));
+            commands.Add(new Command("RaltaLia.Instruments.LVPhasor.LVPhasor, LVPhasor", "LKEY_171", Properties.Resources.phasor, 0, 0));
+            commands.Add(new Command("RaltaLia.GarmeTec.LVMeteringEms.LVMeteringEms, LVMeteringEms", "LKEY_172", Properties.Resources.metering, 0, 0));
+            commands.Add(new Command("RaltaLia.Instruments.LVHarmonic.LVHarmonic, LVHarmonic", "LKEY_173", Properties.Resources.scope, 0, 0));
             commands.Add(new Command("RaltaLia.Instruments.LVDataTable.LVDataTable, LVDataTable", "LKEY_174", Properties.Resources.dataTable, -1, 0));
             commands.Add(new Command("RaltaLia.Instruments.LVGraph.LVGraph, LVGraph", "LKEY_175", Properties.Resources.graph, -1, 0));
-            commands.Add(new Command("RaltaLia.Instruments.LVAnalogOutput.LVAnalogOutput, LVAnalogOutput", "AnalogOutput1", Properties.Resources.analogOutput1, (int)LVEmsGlobal.Features.ScopeEms, 0));
-            commands.Add(new Command("RaltaLia.Instruments.LVAnalogOutput.LVAnalogOutput, LVAnalogOutput", "AnalogOutput2", Properties.Resources.analogOutput2, (int)LVEmsGlobal.Features.ScopeEms, 1));
+            commands.Add(new Command("RaltaLia.Instruments.LVAnalogOutput.LVAnalogOutput, LVAnalogOutput", "AnalogOutput1", Properties.Resources.analogOutput1, 0, 0));
+            commands.Add(new Command("RaltaLia.Instruments.LVAnalogOutput.LVAnalogOutput, LVAnalogOutput", "AnalogOutput2", Properties.Resources.analogOutput2, 0, 1));
             commands.Add(new Command("RaltaLia.Instruments.LVChopperCTRL.LVChopperCTRL, LVChopperCTRL", "LKEY_176", Properties.Resources.chopper, (int)LVEmsGlobal.Features.ChopperCTRL, 0));
             commands.Add(new Command("RaltaLia.Instruments.LVThyristorCtrl.LVThyristorCtrl, LVThyristorCtrl", "MenuThyristorCtrlFunction", Properties.Resources.thyristor, (int)LVEmsGlobal.Features.Thyristor, 0));
             commands.Add(new Command("RaltaLia.Instruments.LVHomeEnergy.LVHomeEnergy, LVHomeEnergy", "HomeEnergyControl", Properties.Resources.homeEnergy, (int)LVEmsGlobal.Features.HomeEnergy, 0));
